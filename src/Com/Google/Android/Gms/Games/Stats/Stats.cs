@@ -1,0 +1,18 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /// <summary>
+    /// Extends Result, so a status is available beside the player stats.
+    /// </summary>
+    public interface Stats_LoadPlayerStatsResult : Result
+    {
+        PlayerStats getPlayerStats();
+    }
+
+    public interface Stats
+    {
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(
+                GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+}

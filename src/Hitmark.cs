@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Hitmark : MonoBehaviour
+{
+    public Health HealthScript;
+    public float DamageMultiplier;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
