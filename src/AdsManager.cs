@@ -232,12 +232,14 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 
 	void Start()
 	{
+		StartCoroutine (CheckConsent ());
 	}
 
 	internal void InitializeAds(){
 		SetAdvertisement();
 		InitilizeUnityAds();
 		InitializeAdmob();
+		StartChartboost ();
 		//Initilize in-app sdk (openiap)
 		for (var i = 0; i < skus.Length; i++){
 			OnePF.OpenIAB.mapSku(skus[i], OnePF.OpenIAB_Android.STORE_GOOGLE, skus[i]);

@@ -32,7 +32,7 @@ public class DialogBox : MonoBehaviour
     /// <summary>
     /// Two-button layout; bottomLine shows only when hasBottomLine is set in the prefab.
     /// </summary>
-    public void SetPopUpDetails ( string popUpName, string heading, string positiveButtonText, string negativeButtonText, string instruction, Sprite image, string bottomLine )
+    public void SetPopUpDetails ( string popUpName, string heading, string positiveButtonText, string negativeButtonText, string instruction, Sprite image = null, string bottomLine = "" )
     {
         gameObject.name = popUpName;
         headingText.text = heading;

@@ -317,7 +317,7 @@ public class GameController : MonoBehaviour {
         // unsubscribe.
         if ((RewardType.Sniper == _rewardType))
         {
-            if (_result == RewardVideoResults.Watched)
+            if (_result == RewardVideoResults.Completed)
             {
                 uiController.showGunButtons();
 
@@ -461,6 +461,13 @@ public class GameController : MonoBehaviour {
 
         playerHud.SetActive(true);
         map.m_Target = cam.transform.gameObject;
+    }
+
+    public enum PlayerController { mainController = 1, antiAirCraftController = 2 }
+
+    public void SwitchController(PlayerController controller)
+    {
+        SwitchController((int)controller);
     }
 
     public void SwitchController(int index)

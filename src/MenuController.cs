@@ -493,7 +493,7 @@ public class MenuController : MonoBehaviour
     /// </summary>
     private void AdsManager_Instance_OnRewardedVideoCallBack(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
     {
-        if (_rewardType == RewardType.Cash && _result == RewardVideoResults.Finish)
+        if (_rewardType == RewardType.Cash && _result == RewardVideoResults.Completed)
         {
             addCurrency(100);
             if (AdsManager.Instance)

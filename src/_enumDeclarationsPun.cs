@@ -119,15 +119,6 @@ public enum RewardType
     Health = 5,
     Sniper = 6
 }
-public enum Surface
-{
-    metal = 0,
-    wood = 1,
-    brick = 2,
-    water = 3,
-    glass = 4,
-    dirt = 5
-}
 public enum TargetEnum
 {
     Height = 0,
@@ -141,11 +132,6 @@ public enum TweenType
     position = 0,
     rotation = 1,
     scale = 2,
-}
-public enum TypeStock
-{
-    Health = 0,
-    Bullet = 1
 }
 public enum ViewSynchronization
 {

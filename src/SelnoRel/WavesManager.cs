@@ -174,10 +174,10 @@ namespace SelnoRel
             {
                 nextWaveRequiredKill += wavesEnemy[i];            
             }
-            // This is called right after a kill, so the +1 means the wave is released on exactly
+            // This is called right after a kill is counted, so the wave is released on exactly
             // the kill that clears the previous waves. For example, with waves 3 and 4, wave 2
             // starts at the third kill. Any other count, including overshoot, returns false.
-            if (nextWaveRequiredKill == totalKilledEnemy + 1)
+            if (nextWaveRequiredKill == totalKilledEnemy)
             {
                 print("Required Kills True :" + nextWaveRequiredKill);
                 return true;

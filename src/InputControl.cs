@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The input of a character (Hang keeps a reference to it).
+public class InputControl : MonoBehaviour {
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One yes/no popup for the level. Its buttons call OnYesButton and OnNoButton, which raise the
+/// static events; the listener decides what happens and may close the popup via getActivePopup.
+/// </summary>
+public class PopUpSystem : MonoBehaviour {
+
+	private static PopUpSystem _instance;
+
+	public static event System.Action YesButton;
+	public static event System.Action NoButton;
+
+	public GameObject popUp;
+	public Text headingText;
+	public Text messageText;
+	public Image image;
+	public Button yesButton;
+	public Button noButton;
+
+	// Set per popup: when true a button press hides the popup itself.
+	bool closeOnAnswer;
+
+	public static PopUpSystem Instance {
+		get {
+			if (!_instance) {
+				_instance = FindObjectOfType<PopUpSystem> ();
+			}
+			return _instance;
+		}
+	}
+
+	public void ShowPopUp (string heading, string yesText, string noText, string message, Sprite sprite, bool closeOnAnswer) {
+		this.closeOnAnswer = closeOnAnswer;
+		headingText.text = heading;
+		yesButton.GetComponentInChildren<Text> ().text = yesText;
+		noButton.GetComponentInChildren<Text> ().text = noText;
+		messageText.text = message;
+		image.sprite = sprite;
+		image.gameObject.SetActive (sprite != null);
+		popUp.SetActive (true);
+	}
+
+	public GameObject getActivePopup () {
+		return popUp;
+	}
+
+	public void OnYesButton () {
+		if (closeOnAnswer) {
+			popUp.SetActive (false);
+		}
+		if (YesButton != null) {
+			YesButton ();
+		}
+	}
+
+	public void OnNoButton () {
+		if (closeOnAnswer) {
+			popUp.SetActive (false);
+		}
+		if (NoButton != null) {
+			NoButton ();
+		}
+	}
+
+	void OnDestroy () {
+		// The events are static, so listeners from this scene must not outlive it.
+		YesButton = null;
+		NoButton = null;
+	}
+}

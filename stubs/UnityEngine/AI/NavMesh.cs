@@ -1,0 +1,80 @@
+// Stand-in for UnityEngine.AI (NavMeshAgent, NavMesh, NavMeshHit, NavMeshPathStatus): the whole world is
+// walkable, so an agent walks straight to its destination at its speed.
+namespace UnityEngine.AI
+{
+	public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+
+	public struct NavMeshHit
+	{
+		public Vector3 position { get; internal set; }
+	}
+
+	public static class NavMesh
+	{
+		public const int AllAreas = -1;
+
+		// Every point is on the mesh, so the nearest mesh point is the point itself.
+		public static bool SamplePosition (Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask) {
+			hit = new NavMeshHit { position = sourcePosition };
+			return true;
+		}
+	}
+
+	public class NavMeshAgent : Behaviour
+	{
+		public float speed { get; set; } = 3.5f;
+		public float angularSpeed { get; set; } = 120f;
+		public float stoppingDistance { get; set; }
+		public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
+
+		bool path, stopped;
+		Vector3 dest;
+		// Frame of the last update this agent ran; a gap means it was off, and turning an agent off drops its path.
+		int lastFrame = -1;
+
+		bool Active (string member) {
+			if (isActiveAndEnabled) return true;
+			Debug.LogError ("\"" + member + "\" can only be called on an active agent that has been placed on a NavMesh.");
+			return false;
+		}
+		void Check () {
+			if (lastFrame >= 0 && Time.frameCount - lastFrame > 1) path = stopped = false;
+			lastFrame = Time.frameCount;
+		}
+
+		public bool SetDestination (Vector3 target) {
+			if (!Active ("SetDestination")) return false;
+			Check ();
+			dest = target;
+			path = true;
+			return true;
+		}
+		public bool hasPath {
+			get {
+				if (!isActiveAndEnabled) return false;
+				Check ();
+				return path;
+			}
+		}
+		public float remainingDistance => hasPath ? Vector3.Distance (transform.position, dest) : 0f;
+		public bool isStopped {
+			get => Active ("isStopped") && stopped;
+			set { if (Active ("isStopped")) stopped = value; }
+		}
+
+		// Walks toward the destination, turning toward the way it goes; halts within stoppingDistance
+		// (keeping its path) and drops the path on reaching the point itself.
+		internal override void EngineUpdate (float dt) {
+			Check ();
+			if (!path || stopped || dt <= 0f) return;
+			Vector3 pos = transform.position;
+			if (stoppingDistance > 0f && Vector3.Distance (pos, dest) <= stoppingDistance) return;
+			Vector3 next = Vector3.MoveTowards (pos, dest, System.Math.Max (0f, speed) * dt);
+			transform.position = next;
+			Vector3 flat = new Vector3 (dest.x - pos.x, 0f, dest.z - pos.z);
+			if (flat.sqrMagnitude > 1e-8f)
+				transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.LookRotation (flat), angularSpeed * dt);
+			if (next.Equals (dest)) path = false;
+		}
+	}
+}

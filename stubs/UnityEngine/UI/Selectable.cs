@@ -1,0 +1,81 @@
+// Stand-in for UnityEngine.UI's controls: Selectable, Button, Slider and Dropdown. A click goes
+// through OnPointerClick and reaches onClick only while the button is active and interactable.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	[RequireComponent(typeof(RectTransform))]
+	public class Selectable : MonoBehaviour
+	{
+		public bool interactable { get; set; } = true;
+		public Graphic targetGraphic { get; set; }
+		public Image image
+		{
+			get { Image i = targetGraphic as Image; return i != null ? i : GetComponent<Image>(); }
+			set { targetGraphic = value; }
+		}
+		public virtual bool IsInteractable() { return interactable; }
+		public virtual bool IsActive() { return isActiveAndEnabled; }
+	}
+
+	public class Button : Selectable, IPointerClickHandler
+	{
+		[Serializable] public class ButtonClickedEvent : UnityEvent {}
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (IsActive() && IsInteractable()) onClick.Invoke();
+		}
+	}
+
+	public class Slider : Selectable
+	{
+		[Serializable] public class SliderEvent : UnityEvent<float> {}
+		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+		float min, max = 1, current;
+		bool whole;
+
+		public float minValue { get { return min; } set { min = value; Set(current); } }
+		public float maxValue { get { return max; } set { max = value; Set(current); } }
+		public bool wholeNumbers { get { return whole; } set { whole = value; Set(current); } }
+		public virtual float value { get { return current; } set { Set(value); } }
+
+		void Set(float v)
+		{
+			v = Mathf.Clamp(v, min, max);
+			if (whole) v = Mathf.Round(v);
+			if (v == current) return;
+			current = v;
+			onValueChanged.Invoke(v);
+		}
+	}
+
+	public class Dropdown : Selectable
+	{
+		[Serializable] public class OptionData
+		{
+			public string text;
+			public OptionData(string text) { this.text = text; }
+		}
+		[Serializable] public class DropdownEvent : UnityEvent<int> {}
+		public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+		public List<OptionData> options { get; set; } = new List<OptionData>();
+		int current;
+
+		public int value
+		{
+			get { return current; }
+			set
+			{
+				int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1));
+				if (v == current) return;
+				current = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+	}
+}
