@@ -10,7 +10,6 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 public class PhotonPlayer
 {
 	public readonly int ID;
-	public string NickName = "";
 	public PhotonPlayer(int id) { ID = id; }
 }
 
@@ -22,7 +21,6 @@ public class Room
 {
 	public string Name;
 	public int MaxPlayers;
-	public int PlayerCount { get { return PhotonNetwork.playerList.Length; } }
 }
 
 public static class PhotonNetwork

@@ -20,7 +20,6 @@ public class PhotonStream
 	int readIndex;
 	public bool isWriting { get; private set; }
 	public bool isReading { get { return !isWriting; } }
-	public int Count { get { return data.Count; } }
 
 	public PhotonStream(bool write, object[] incomingData)
 	{

@@ -30,5 +30,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
+		public static T CreateInstance<T> () where T : ScriptableObject, new () => new T { name = typeof (T).Name };
 	}
 }

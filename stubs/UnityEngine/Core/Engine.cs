@@ -43,6 +43,7 @@ namespace UnityEngine
 			Input.Reset ();
 			Application.dataFolder = null;
 			PlayerPrefs.Load ();
+			MiscReset.Reset ();
 		}
 
 		public static void Advance (float seconds) {
@@ -65,7 +66,7 @@ namespace UnityEngine
 			Time.inFixedStep = false;
 			for (int i = 0; i < behaviours.Count; i++) {
 				MonoBehaviour m = behaviours[i];
-				if (!m.started && m.awoken && m.enabledValue && !m.destroyed && m.go.activeInHierarchy) {
+				if (!m.started && m.awoken && m.enabledValue && !m.destroyed && m.go.activeInHierarchy && !Doomed (m)) {
 					m.started = true;
 					Messages.Call (m, "Start");
 				}
@@ -107,6 +108,9 @@ namespace UnityEngine
 			coroutines.RemoveAll (c => c.done);
 			roots.RemoveAll (g => g.destroyed);
 		}
+
+		// An object destroyed before its first frame (a duplicate singleton in Awake) gets no Start.
+		static bool Doomed (MonoBehaviour m) => destroys.Exists (d => d.at <= Time.timeValue && (ReferenceEquals (d.obj, m) || ReferenceEquals (d.obj, m.go)));
 
 		public static void SendToAll (string message) {
 			foreach (MonoBehaviour m in behaviours.ToArray ())

@@ -26,9 +26,10 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) {}
 
+		// Sound runs in real time, unaffected by Time.timeScale.
 		internal override void EngineUpdate(float dt)
 		{
-			played += dt;
+			played += Engine.FrameTime;
 			if (isPlaying && !loop && played >= clip.length) isPlaying = false;
 		}
 

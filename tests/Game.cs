@@ -1,0 +1,32 @@
+// Starts a scene as the example does, on a fresh data folder (empty PlayerPrefs, no cached files).
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	static bool registered;
+
+	// The data folder of the running test.
+	public static string Data { get; private set; }
+
+	// prepare runs on the fresh, empty PlayerPrefs before the scene is built.
+	public static void Start(string scene, Action prepare = null, float seconds = 0.1f)
+	{
+		Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Data);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Data);
+		Environment.SetEnvironmentVariable("ADMEDIATION_BASE_URL", null);
+		Engine.ExitOnQuit = false;
+		Engine.Reset();
+		if (!registered)
+			Scenes.RegisterAll();
+		registered = true;
+		if (prepare != null)
+			prepare();
+		Engine.StartScene(scene);
+		Engine.Advance(seconds);
+	}
+}
