@@ -178,16 +178,25 @@ public static class Commands
 		return parts.Count == 0 ? null : ": " + string.Join(", ", parts);
 	}
 
+	static string State(Component c)
+	{
+		if (c is Behaviour b && !b.enabled)
+			return " (disabled)";
+		if (c is ParticleSystem p && p.isPlaying || c is AudioSource a && a.isPlaying)
+			return " (playing)";
+		return c is Animator anim && anim.applyRootMotion ? " (root motion)" : "";
+	}
+
 	public static string Describe(string name)
 	{
-		GameObject g = Find(name, false);
+		GameObject g = Find(name) ?? Find(name, false);
 		if (g == null)
 			return "no object named " + name + "\n";
 		Transform t = g.transform;
 		var sb = new StringBuilder();
 		sb.Append(g.name).Append(g.activeInHierarchy ? " (active)" : g.activeSelf ? " (inactive parent)" : " (inactive)").Append('\n');
 		sb.Append("  position ").Append(t.position).Append(" rotation ").Append(t.eulerAngles).Append(" scale ").Append(t.localScale).Append('\n');
-		sb.Append("  components: ").Append(string.Join(", ", g.GetComponents<Component>().Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "")))).Append('\n');
+		sb.Append("  components: ").Append(string.Join(", ", g.GetComponents<Component>().Select(c => c.GetType().Name + State(c)))).Append('\n');
 		return sb.ToString();
 	}
 }

@@ -241,8 +241,8 @@ public static class MainMenuScene
 		mc.welcomeMsgObj = B.Panel("Welcome", c, false);
 		B.Text("Message", mc.welcomeMsgObj.transform, "Welcome, soldier! Take 200 cash to start.");
 		B.Button("Collect", mc.welcomeMsgObj.transform, mc.takeStartCashOnClick);
-		mc.currencyToAdObj = B.Panel("Cash Reward", c, false);
-		B.Text("Amount", mc.currencyToAdObj.transform);
+		mc.currencyToAdObj = B.Text("Cash Reward", c).gameObject;
+		mc.currencyToAdObj.SetActive(false);
 		mc.spendCurrenyParticles = B.Add<ParticleSystem>("Cash Particles", c);
 		mc.spendCurrenyParticles.gameObject.AddComponent<AudioSource>().clip = B.Clip("coins");
 		mc.noCashEffect = ps.LessCashEffect = B.Panel("No Cash", c, false);

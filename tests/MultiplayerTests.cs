@@ -1,0 +1,76 @@
+// Job 27: the Multiplayer scene on the offline Photon stand-in, played as the example plays it.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MultiplayerTests
+{
+	static GameObject Spawned(int choice)
+	{
+		Game.Start("Multiplayer");
+		Assert.Equal("", Commands.Set("Players", choice.ToString()));
+		Assert.Equal("", Commands.Click("Spawn"));
+		return Commands.Find("Player " + (choice + 1) + "(Clone)");
+	}
+
+	[Fact]
+	public void SpawnsThePickedPlayerWithCameraHudAndRespawnPoint()
+	{
+		Game.Start("Multiplayer");
+		Assert.True(PhotonNetwork.inRoom);
+		Assert.NotNull(Commands.Find("Spawn"));
+		Assert.NotNull(Commands.Find("Smoke"));
+		Commands.Set("Players", "2");
+		Commands.Click("Spawn");
+		Engine.Advance(1);
+		GameObject p = Commands.Find("Player 3(Clone)");
+		Transform spawn = Commands.Find("Spawn Point").transform;
+		Assert.Equal(spawn.position, p.transform.position);
+		Assert.True(p.GetComponent<PhotonView>().isMine);
+		Assert.Null(Commands.Find("NetUI"));
+		Assert.Same(p.transform, Commands.Find("Camera Rig").GetComponent<CameraRig>().target);
+		Assert.Same(spawn, p.GetComponent<Health>().RespawnLocation);
+		Assert.Equal("5", Commands.Find("Ammo").GetComponent<Text>().text);
+		// Position, rotation and velocity follow the player's state in the stream.
+		Assert.Equal(9, p.GetComponent<PhotonView>().lastOnSerializeDataSent.Length);
+		string screen = Commands.Show();
+		Assert.Contains("Health: slider 100", screen);
+		Assert.Contains("[GUI] State: Joined\n[GUI] Total Player Count: 1\n[GUI] Ping: 0", screen);
+
+		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.All, 30f);
+		Engine.Frame();
+		Assert.Equal(70, Commands.Find("Health").GetComponent<Slider>().value);
+		Engine.Advance(2);
+		Assert.Null(Commands.Find("Smoke"));
+	}
+
+	[Fact]
+	public void LethalDamageShowsTheDeathScreenAndRespawnsInvincible()
+	{
+		GameObject p = Spawned(0);
+		p.transform.position = new Vector3(20, 0, 20);
+		Health h = p.GetComponent<Health>();
+		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, 500f);
+		Assert.False(h.alive);
+		Assert.NotNull(Commands.Find("Death Screen"));
+		Engine.Advance(5.1f);
+		Assert.Null(Commands.Find("Death Screen"));
+		Assert.Equal(new Vector3(0, 0, 5), p.transform.position);
+		h.Takedamage(50);
+		Assert.Equal(100, h.health);
+	}
+
+	[Fact]
+	public void CarBelowZeroExplodesOnceAsANetworkEffect()
+	{
+		Spawned(1);
+		GameObject car = Commands.Find("Car");
+		car.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, 101f);
+		Engine.Advance(0.5f);
+		Assert.True(car.GetComponent<CarHealth>().Exploded);
+		Assert.NotNull(Commands.Find("Burnt Skin"));
+		Assert.Single(Commands.All(true), g => g.name == "Car Explosion(Clone)");
+		Engine.Advance(3);
+		Assert.Null(Commands.Find("Car Explosion(Clone)"));
+	}
+}
