@@ -6,6 +6,7 @@ public static class Scenes
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("Main_Menu", MainMenuScene.Build);
+		Engine.RegisterScene("Game_Play", GamePlayScene.Build);
 		Engine.RegisterScene("Multiplayer", MultiplayerScene.Build);
 		Engine.RegisterScene("Swimming", SwimmingScene.Build);
 	}

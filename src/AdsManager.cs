@@ -980,7 +980,7 @@ IEnumerator CheckConsent(){
 		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
 			return;
 		}
-		if (WillShowPlacementAds(Placement_OnNextButton)==false) {
+		if (WillShowPlacementAds(Placement_OnLoading)==false) {
 			if (hasUnityAds_SkippableVideo ()) {
 				ShowUnitySkippable ();
 			}else if (HasInterstitial()) {

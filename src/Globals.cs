@@ -27,5 +27,5 @@ public class Globals : MonoBehaviour {
 	public static int levelsFailedOnTrot;
 	public static bool canShoot;
 
-	internal static int currentPlayer;
+	internal static int currentPlayer { get { return PlayerPrefs.GetInt ("SelectedPlayerIndex", 0); } }
 }

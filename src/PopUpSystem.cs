@@ -32,6 +32,8 @@ public class PopUpSystem : MonoBehaviour {
 	}
 
 	public void ShowPopUp (string heading, string yesText, string noText, string message, Sprite sprite, bool closeOnAnswer) {
+		// Shown first: GetComponentInChildren finds the labels on active objects only.
+		popUp.SetActive (true);
 		this.closeOnAnswer = closeOnAnswer;
 		headingText.text = heading;
 		yesButton.GetComponentInChildren<Text> ().text = yesText;
@@ -39,7 +41,6 @@ public class PopUpSystem : MonoBehaviour {
 		messageText.text = message;
 		image.sprite = sprite;
 		image.gameObject.SetActive (sprite != null);
-		popUp.SetActive (true);
 	}
 
 	public GameObject getActivePopup () {

@@ -221,9 +221,8 @@ public class ServerManager : MonoBehaviour
     private void CreateXML()
     {
         StreamWriter writer;
-        // Joins the path with a backslash, which assumes a Windows-style separator on the target
-        // platform.
-        FileInfo t = new FileInfo(_FileLocation + "\\" + _FileName);
+        // Joins the path with "/", a separator every platform accepts.
+        FileInfo t = new FileInfo(_FileLocation + "/" + _FileName);
         if (!t.Exists)
         {
             writer = t.CreateText();
@@ -242,12 +241,12 @@ public class ServerManager : MonoBehaviour
     /// </summary>
     private void LoadXML()
     {
-        if (!File.Exists(_FileLocation + "\\" + _FileName))
+        if (!File.Exists(_FileLocation + "/" + _FileName))
         {
             _data = string.Empty;
             return;
         }
-        StreamReader r = File.OpenText(_FileLocation + "\\" + _FileName);
+        StreamReader r = File.OpenText(_FileLocation + "/" + _FileName);
         string _info = r.ReadToEnd();
         r.Close();
         _data = _info;

@@ -197,7 +197,7 @@ public class MainMenuTests
 		Click("4000 Cash");
 		Engine.Advance(1);
 		Assert.Equal(4000, PlayerPrefs.GetInt("Dollars"));
-		Assert.True(Shown("Main Menu") && !Shown("Shop"));
+		Assert.True(Shown("Main Menu") && !Shown("Store"));
 		Click("Shop", "10000 Cash");
 		Engine.Advance(1);
 		Assert.Equal(4000, PlayerPrefs.GetInt("Dollars"));

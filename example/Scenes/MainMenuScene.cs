@@ -167,6 +167,7 @@ public static class MainMenuScene
 		player.playerGuns = new List<GameObject>();
 		foreach (string gun in new[] { "Knife", "Pistol", "AK47", "MP5", "M4", "Sniper", "RPG" })
 			player.playerGuns.Add(B.Object(gun, player.transform, false));
+		store.AddComponent<CardMask>();
 		WeaponsStore ws = store.AddComponent<WeaponsStore>();
 		ws.weapons = weapons;
 		ws.menuPlayer = player;
@@ -202,9 +203,20 @@ public static class MainMenuScene
 		mm.musicSlider.onValueChanged.AddListener(v => mm.OnMusicVolumeChange());
 		canvas.AddComponent<Consent>().privayPolicyButton = B.Button("Privacy Policy", set);
 		B.Button("Consent", set, mc.ChangeConsent);
+		// The ads package's test buttons, one per AdsTestManager method, opened from settings.
+		AdsTestManager adsTest = B.Panel("Ads Test Panel", set, false).AddComponent<AdsTestManager>();
+		B.Button("Ads Test", set, () => adsTest.gameObject.SetActive(!adsTest.gameObject.activeSelf));
+		foreach (UnityEngine.Events.UnityAction a in new UnityEngine.Events.UnityAction[] { adsTest.ShowBanner, adsTest.ShowAdmobInterstitial,
+			adsTest.ShowAdmobRewardBasedVideo, adsTest.ShowUnitySkippable, adsTest.ShowUnityRewardedVideo, adsTest.EveryLoadingScreen,
+			adsTest.GamePausePanel, adsTest.GameFailPanel, adsTest.GameCompletePanel, adsTest.MoreGameExitPanel, adsTest.ExitGamePanel,
+			adsTest.ReplayButton, adsTest.HomeButton, adsTest.SettingsGamePanel, adsTest.ShowChartBoost_Interstitial,
+			adsTest.ShowChartBoost_RewardedVideo, adsTest.ShowRateUsPopUp, adsTest.ShowRemoveAdsPopUp, adsTest.ShowRateUsDialog, adsTest.ShowRemoveAdsDialog })
+			B.Button(a.Method.Name, adsTest.transform, a);
+		B.Button("PurchaseProduct", adsTest.transform, () => adsTest.PurchaseProduct(Globals.removeAds));
+		B.Button("GetLocalizedPrice", adsTest.transform, () => adsTest.GetLocalizedPrice(Globals.removeAds));
 		B.Button("Back", set, mc.backFromSetting);
 
-		mc.storeParent = B.Panel("Shop", c, false);
+		mc.storeParent = B.Panel("Store", c, false);
 		Transform shop = mc.storeParent.transform;
 		B.Button("4000 Cash", shop, () => mc.inAppBtnOnclick(1));
 		B.Button("10000 Cash", shop, () => mc.inAppBtnOnclick(2));
@@ -250,5 +262,20 @@ public static class MainMenuScene
 		mc.noCashPanel = B.Panel("No Cash Panel", c, false);
 
 		canvas.SetActive(true);
+	}
+}
+
+// The gun store's mask: only the card near the centre is seen; the others wait off screen.
+public class CardMask : MonoBehaviour
+{
+	void LateUpdate()
+	{
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			Transform card = transform.GetChild(i);
+			if (card.GetComponent<WeaponDetail>())
+				for (int j = 0; j < card.childCount; j++)
+					card.GetChild(j).gameObject.SetActive(Mathf.Abs(card.localPosition.x) < 400);
+		}
 	}
 }

@@ -32,6 +32,9 @@ public static class Managers
 		custom.downloadButton = B.Button("Download", custom.transform);
 		custom.closeButton = B.Button("Close", custom.transform);
 		am.customAdDialog = custom;
+		// The studio's own cross-promotion, loaded at start as the game's scripts would.
+		am.LoadCustomAds(new[] { B.Sprite("other game") }, new[] { "https://play.google.com/store/apps/details?id=com.studio.othergame" });
+		am.admobRewardBasedVideoAdId = "ca-app-pub-0000000000000000/0000000003";
 
 		ServerManager server = ads.AddComponent<ServerManager>();
 		server.accountKey = AccountKey;

@@ -100,8 +100,10 @@ namespace UnityEngine
 			return r.ToArray ();
 		}
 		public T GetComponentInChildren<T> () => GetComponentInChildren<T> (false);
+		// The object it is called on is searched even when inactive; children only when active.
 		public T GetComponentInChildren<T> (bool includeInactive) {
-			T[] all = GetComponentsInChildren<T> (includeInactive);
+			T[] all = GetComponents<T> ();
+			if (all.Length == 0) all = GetComponentsInChildren<T> (includeInactive);
 			return all.Length > 0 ? all[0] : default;
 		}
 		public T[] GetComponentsInChildren<T> () => GetComponentsInChildren<T> (false);

@@ -11,6 +11,7 @@ namespace UnityEngine
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
+		public float drag { get; set; }
 
 		// Pending change of velocity, split by what mass and the step length do to it.
 		Vector3 force, accel, impulse, dv;
@@ -43,6 +44,7 @@ namespace UnityEngine
 			float m = mass > 0f ? mass : 1f;
 			v += (force / m + accel) * dt + impulse / m + dv;
 			force = accel = impulse = dv = Vector3.zero;
+			v *= Mathf.Clamp01 (1f - drag * dt);
 			var mine = new System.Collections.Generic.List<Bounds> ();
 			var others = new System.Collections.Generic.List<Bounds> ();
 			for (int i = 0; i < cols.Count; i++) {
