@@ -15,6 +15,8 @@ public static class Game
 	// prepare runs on the fresh, empty PlayerPrefs before the scene is built.
 	public static void Start(string scene, Action prepare = null, float seconds = 0.1f)
 	{
+		if (Data != null)
+			Directory.Delete(Data, true);
 		Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Data);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Data);

@@ -55,7 +55,7 @@ public class MainMenuTests
 		Commands.Press("Back");
 		Assert.True(Shown("Main Menu"));
 		Commands.Press("Back");
-		Assert.True(Shown("Exit") && !Shown("Main Menu"));
+		Assert.True(Shown("Exit Screen") && !Shown("Main Menu"));
 		Click("No", "Settings", "Sound");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal("sound off", Commands.Find("Sound").GetComponent<Image>().sprite.name);
@@ -167,7 +167,7 @@ public class MainMenuTests
 		Assert.Equal("2000", TextOf("Cash"));
 		Click("Play");
 		Assert.Equal(4, PlayerPrefs.GetInt("Guns2"));
-		Assert.True(Shown("Missions") && !Shown("Gun Store"));
+		Assert.True(Shown("Missions Screen") && !Shown("Gun Store Screen"));
 	}
 
 	[Fact]
@@ -192,15 +192,18 @@ public class MainMenuTests
 	public void ShopPacksNeedAPaidPurchase()
 	{
 		Menu();
-		Click("Shop");
-		OnePF.OpenIAB.MarkPaidForTest(Globals.cashpack4);
-		Click("4000 Cash");
-		Engine.Advance(1);
-		Assert.Equal(4000, PlayerPrefs.GetInt("Dollars"));
+		int dollars = 0;
+		foreach (int pack in new[] { 4000, 10000, 20000 })
+		{
+			OnePF.OpenIAB.MarkPaidForTest("cp_" + (pack == 4000 ? 4 : pack == 10000 ? 5 : 6));
+			Click("Shop", pack + " Cash");
+			Engine.Advance(1);
+			Assert.Equal(dollars += pack, PlayerPrefs.GetInt("Dollars"));
+		}
 		Assert.True(Shown("Main Menu") && !Shown("Store"));
 		Click("Shop", "10000 Cash");
 		Engine.Advance(1);
-		Assert.Equal(4000, PlayerPrefs.GetInt("Dollars"));
+		Assert.Equal(dollars, PlayerPrefs.GetInt("Dollars"));
 		OnePF.OpenIAB.MarkPaidForTest(Globals.removeAds);
 		Click("Remove Ads");
 		Assert.Equal("true", PlayerPrefs.GetString("RemoveAds"));

@@ -30,7 +30,6 @@ public static partial class GamePlayScene
 		gc.inventoryDetail = new PlayerInventory.InventoryDetail();
 		gc.levels = new List<LevelHandler>();
 		gc.sky = new Material(Shader.Find("Skybox/Graded"));
-		gc.sniperImage = B.Sprite("sniper");
 		CameraRig rig = B.Add<CameraRig>("Camera Rig", g);
 		gc.mainControllerCamera = rig;
 		Camera cam = B.Add<Camera>("Main Camera", rig.transform);
@@ -48,9 +47,6 @@ public static partial class GamePlayScene
 
 		Hud(g, gc);
 		gc.Players = new[] { Player("Commando", g, blood, gc), Player("Ranger", g, blood, gc) };
-		gc.femalePlayer = gc.Players[0];
-		gc.malePlayer = gc.Players[1];
-		gc.playerTarget = rig.transform;
 
 		// Level 1: two enemies, then a third one after they fall.
 		LevelHandler l1 = Level(gc, 1, new Vector3(0, 0, 105), 0);

@@ -26,7 +26,6 @@ public static partial class GamePlayScene
 		B.Text("Ammo", h);
 		B.Text("Magazines", h);
 		B.Image("Crosshair", h, "crosshair", false);
-		gc.grenadeText = B.Text("Grenades", h, "2");
 		Image icon = B.Image("Weapon Icon", h, "knife");
 		B.Set(ui, "iconImage", icon);
 		ui.totalEnemiesUI = B.Panel("Enemies", h, false);

@@ -3,6 +3,7 @@
 // store, loading, more games), wired as the editor would.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using SelnoRel;
 using B = Build;
@@ -100,12 +101,12 @@ public static class MainMenuScene
 		mc.grenadeParent = B.Panel("Grenade Selection", menu, false);
 
 		// MainMenuController's other screens: 0 exit, 2 missions, 3 gun store, 4 loading, 5 more games.
-		mc.exitPanel = B.Panel("Exit", c, false);
+		mc.exitPanel = B.Panel("Exit Screen", c, false);
 		B.Text("Question", mc.exitPanel.transform, "Do you want to quit?");
 		B.Button("Yes", mc.exitPanel.transform, mc.GameQuit);
 		B.Button("No", mc.exitPanel.transform, mc.backFromExit);
 
-		MissionSelection ms = B.Panel("Missions", c, false).AddComponent<MissionSelection>();
+		MissionSelection ms = B.Panel("Missions Screen", c, false).AddComponent<MissionSelection>();
 		ms.missions = new List<MissionDetail>();
 		for (int i = 1; i <= 6; i++)
 		{
@@ -138,7 +139,7 @@ public static class MainMenuScene
 		B.Button("Back", ms.transform, mm.OnBackButtonClick);
 		B.Button("Home", ms.transform, mm.OnMenuButtonClick);
 
-		GameObject store = B.Panel("Gun Store", c, false);
+		GameObject store = B.Panel("Gun Store Screen", c, false);
 		Transform st = store.transform;
 		var weapons = new List<WeaponDetail>();
 		Transform startPos = B.Object("Start Pos", st, new Vector3(800, 0, 0)).transform;
@@ -185,12 +186,12 @@ public static class MainMenuScene
 		B.Button("OK", ws.notEnoughPanel.transform, () => ws.notEnoughPanel.SetActive(false));
 
 		mc.loadingScreen = loading.gameObject;
-		mc.moreGamesObj = B.Panel("More Games", c, false);
+		mc.moreGamesObj = B.Panel("More Games Screen", c, false);
 		B.Button("Google Play", mc.moreGamesObj.transform, mm.GooglePlayGames);
 		B.Button("Back", mc.moreGamesObj.transform, mc.backFromMoreGames);
 		mm.screens = new List<GameObject> { mc.exitPanel, menu.gameObject, ms.gameObject, store, mc.loadingScreen, mc.moreGamesObj };
 
-		mc.settingsObj = B.Panel("Settings", c, false);
+		mc.settingsObj = B.Panel("Settings Screen", c, false);
 		Transform set = mc.settingsObj.transform;
 		mc.soundsOn = B.Sprite("sound on");
 		mc.soundsOff = B.Sprite("sound off");
@@ -206,7 +207,7 @@ public static class MainMenuScene
 		// The ads package's test buttons, one per AdsTestManager method, opened from settings.
 		AdsTestManager adsTest = B.Panel("Ads Test Panel", set, false).AddComponent<AdsTestManager>();
 		B.Button("Ads Test", set, () => adsTest.gameObject.SetActive(!adsTest.gameObject.activeSelf));
-		foreach (UnityEngine.Events.UnityAction a in new UnityEngine.Events.UnityAction[] { adsTest.ShowBanner, adsTest.ShowAdmobInterstitial,
+		foreach (UnityAction a in new UnityAction[] { adsTest.ShowBanner, adsTest.ShowAdmobInterstitial,
 			adsTest.ShowAdmobRewardBasedVideo, adsTest.ShowUnitySkippable, adsTest.ShowUnityRewardedVideo, adsTest.EveryLoadingScreen,
 			adsTest.GamePausePanel, adsTest.GameFailPanel, adsTest.GameCompletePanel, adsTest.MoreGameExitPanel, adsTest.ExitGamePanel,
 			adsTest.ReplayButton, adsTest.HomeButton, adsTest.SettingsGamePanel, adsTest.ShowChartBoost_Interstitial,
@@ -230,7 +231,7 @@ public static class MainMenuScene
 		daily.MenuParent = bonus.MenuParent = mc.mainMenuParent;
 		bonus.RewardImages = new List<Button>();
 		bonus.RewardAmount = new List<int> { 100, 150, 200, 250, 300, 400, 500 };
-		var collect = new UnityEngine.Events.UnityAction[] { bonus.RewardCollected_Day1, bonus.RewardCollected_Day2, bonus.RewardCollected_Day3,
+		var collect = new UnityAction[] { bonus.RewardCollected_Day1, bonus.RewardCollected_Day2, bonus.RewardCollected_Day3,
 			bonus.RewardCollected_Day4, bonus.RewardCollected_Day5, bonus.RewardCollected_Day6, bonus.RewardCollected_Day7 };
 		for (int i = 0; i < 7; i++)
 		{

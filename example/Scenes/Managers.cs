@@ -2,7 +2,6 @@
 // SaveData), SoundController and LeaderBoardManager. Each scene's builder calls Build; the scripts
 // keep the first instance across scenes and drop the copies.
 using UnityEngine;
-using UnityEngine.UI;
 using B = Build;
 
 public static class Managers
