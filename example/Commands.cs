@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
@@ -27,13 +28,14 @@ public static class Commands
 				case "press": return Press(Arg(w));
 				case "axis": return Axis(w[1], float.Parse(w[2], Inv));
 				case "move": return Move(string.Join(" ", w.Skip(1).Take(w.Length - 4)), w.Skip(w.Length - 3).Select(v => float.Parse(v, Inv)).ToArray());
+				case "drag": return Drag(string.Join(" ", w.Skip(1).Take(w.Length - 3)), float.Parse(w[w.Length - 2], Inv), float.Parse(w[w.Length - 1], Inv));
 				case "wait": Engine.Advance(float.Parse(w[1], Inv)); return "";
 				default: return "unknown command: " + w[0] + "\n";
 			}
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
-			return "usage: show [NAME], click NAME, set NAME VALUE, press BUTTON, axis NAME VALUE, move NAME X Y Z, wait SECONDS, quit\n";
+			return "usage: show [NAME], click NAME, set NAME VALUE, press BUTTON, axis NAME VALUE, move NAME X Y Z, drag NAME DX DY, wait SECONDS, quit\n";
 		}
 	}
 
@@ -121,6 +123,30 @@ public static class Commands
 		if (g == null)
 			return "no object named " + name + "\n";
 		g.transform.position = new Vector3(v[0], v[1], v[2]);
+		Engine.Frame();
+		return "";
+	}
+
+	// A finger drag over that object: begin, ten frames of moves adding up to DX DY pixels, end.
+	public static string Drag(string name, float dx, float dy)
+	{
+		GameObject g = Find(name);
+		if (g == null)
+			return "no active object named " + name + "\n";
+		var data = new PointerEventData();
+		foreach (IBeginDragHandler h in g.GetComponents<IBeginDragHandler>())
+			h.OnBeginDrag(data);
+		data.delta = new Vector2(dx / 10, dy / 10);
+		for (int i = 0; i < 10; i++)
+		{
+			data.position += data.delta;
+			foreach (IDragHandler h in g.GetComponents<IDragHandler>())
+				h.OnDrag(data);
+			Engine.Frame();
+		}
+		data.delta = Vector2.zero;
+		foreach (IEndDragHandler h in g.GetComponents<IEndDragHandler>())
+			h.OnEndDrag(data);
 		Engine.Frame();
 		return "";
 	}

@@ -109,6 +109,7 @@ public static partial class GamePlayScene
 		AntiAirCraftController aa = turret.AddComponent<AntiAirCraftController>();
 		turret.AddComponent<WeaponController>().enabled = false;
 		aa.mainCamera = B.Add<Camera>("Turret Camera", turret.transform, false);
+		aa.mainCamera.tag = "MainCamera";
 		gc.antiAirCraftController = aa;
 		AircraftCR aircraft = B.Add<AircraftCR>("Aircraft", g);
 		aircraft.antiAirCraft = aa;
@@ -125,6 +126,8 @@ public static partial class GamePlayScene
 		car.DefaultSkin = B.Object("Paint", car.transform).transform;
 		car.BurntSkin = B.Object("Burnt", car.transform, false).transform;
 		gc.playerTempPos = B.Object("Driver Seat", car.transform, new Vector3(12, 1, 100)).transform;
+		// The car's own camera, the main one once the soldier's camera is untagged.
+		B.Add<Camera>("Car Camera", car.transform).tag = "MainCamera";
 
 		foreach (TypeStock type in new[] { TypeStock.Bullet, TypeStock.Med })
 		{

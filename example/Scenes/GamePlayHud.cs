@@ -67,7 +67,6 @@ public static partial class GamePlayScene
 
 		gc.carHud = B.Panel("Car HUD", c, false);
 		B.Button("Exit Car", gc.carHud.transform, gc.ExitCar);
-		B.Add<Camera>("Car Camera", gc.carHud.transform).tag = "MainCamera";
 
 		ui.pausePanel = B.Panel("Pause Panel", c, false);
 		Transform p = ui.pausePanel.transform;

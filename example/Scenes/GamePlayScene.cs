@@ -19,12 +19,11 @@ public static partial class GamePlayScene
 	{
 		if (!AdsManager.Instance)
 			Managers.Build();
-		var lightmaps = new[] { new LightmapData() };
-		LightmapSettings.lightmaps = lightmaps;
+		// The scene's baked lightmap, whose colour map DayNightManager swaps.
+		LightmapSettings.lightmaps = new[] { new LightmapData() };
 		SkyDiver.SkyDiver diver = SkyDive();
-		GameController gc = Game(diver);
-		diver.gc = gc;
-		Environment(gc);
+		diver.gc = Game(diver);
+		Environment(diver);
 	}
 
 	static GameObject Box(string name, Transform parent, Vector3 position, Vector3 size, int layer, bool trigger = false)
@@ -38,7 +37,7 @@ public static partial class GamePlayScene
 	}
 
 	// The world: ground, landing target, buildings and sea; the day and night skies.
-	static void Environment(GameController gc)
+	static void Environment(SkyDiver.SkyDiver diver)
 	{
 		Transform world = B.Object("World").transform;
 		Box("Ground", world, new Vector3(0, -0.5f, 35), new Vector3(400, 1, 170), Ground);
@@ -49,7 +48,6 @@ public static partial class GamePlayScene
 		Box("Landing Target", world, new Vector3(0, 0, 95), new Vector3(40, 0.04f, 40), Target);
 		GroundTarget target = B.Add<GroundTarget>("Ground Target", world);
 		target.target = B.Object("Cover", target.transform, new Vector3(5, 0, 105)).transform;
-		SkyDiver.SkyDiver diver = SkyDiver.SkyDiver.Instance;
 		diver.buildings = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
