@@ -1,6 +1,6 @@
 // The effect and helper scripts the scenes hold beside their main objects: the menu's atlas
 // images and effects backdrop, and the Game_Play level's floating pickups, head bob, cover point,
-// gate, burning light and the defuse state that stops walking.
+// gate, burning light, explosion, spray and the defuse state that stops walking.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -56,6 +56,8 @@ public static class Effects
 		{
 			p.GetComponent<Animator>().AddBehaviour("defuseBombStart", ScriptableObject.CreateInstance<InputTeller>());
 			p.GetComponent<Animator>().AddBehaviour("defuseBombExit", ScriptableObject.CreateInstance<AnimatorState>());
+			ParticleSystem spray = B.Add<ParticleSystem>("Spray", p.transform.Find("Gun"));
+			spray.gameObject.AddComponent<SprayCollisionHandler>().sprayParticles = spray;
 		}
 		// The landing cover, with the covers beside it.
 		GameObject cover = GameObject.Find("Ground Target").transform.Find("Cover").gameObject;
@@ -72,6 +74,10 @@ public static class Effects
 		front.size = new Vector3(6, 2, 4);
 		front.isTrigger = true;
 		front.gameObject.AddComponent<CombatLevelOpen>().GateAnim = gate;
+		// The explosion's looped fire stops after its time.
+		GameObject explosion = game.Find("Prefabs/Explosion").gameObject;
+		explosion.GetComponent<ParticleSystem>().Play();
+		explosion.AddComponent<CFX_AutoStopLoopedEffect>();
 		// The burning car's flickering light.
 		B.Object("Fire Light", game.Find("Car").Find("Flames")).AddComponent<WFX_LightFlicker>().time = 0.1f;
 	}

@@ -24,6 +24,7 @@ public static partial class GamePlayScene
 		SkyDiver.SkyDiver diver = SkyDive();
 		diver.gc = Game(diver);
 		Environment(diver);
+		Effects.GamePlay(diver.gc);
 	}
 
 	static GameObject Box(string name, Transform parent, Vector3 position, Vector3 size, int layer, bool trigger = false)

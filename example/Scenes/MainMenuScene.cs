@@ -16,6 +16,8 @@ public static class MainMenuScene
 		Camera cam = B.Add<Camera>("Main Camera");
 		cam.tag = "MainCamera";
 		cam.gameObject.AddComponent<AudioListener>();
+		cam.gameObject.AddComponent<FPSDisplay>();
+		Effects.MenuBackdrop(cam);
 		Transform prefabs = B.Object("Prefabs", null, false).transform;
 
 		GameObject canvas = B.Object("Canvas", null, false);
@@ -30,7 +32,10 @@ public static class MainMenuScene
 
 		// Top bar: the menu's Dollars and MainMenuController's cash and gold.
 		mc.topBar = (RectTransform)B.Panel("Top Bar", c).transform;
+		Effects.Atlas(canvas, "topbar", "cash");
+		Effects.AtlasImage("Background", mc.topBar, "topbar");
 		mc.currencyParent = B.Panel("Dollars", mc.topBar);
+		Effects.AtlasImage("Icon", mc.currencyParent.transform, "cash");
 		mc.totalDollarsText = B.Text("Amount", mc.currencyParent.transform, "0");
 		mm.cashText = B.Text("Cash", mc.topBar);
 		mm.goldText = B.Text("Gold", mc.topBar);
@@ -40,7 +45,7 @@ public static class MainMenuScene
 		Transform menu = B.Panel("Menu", c).transform;
 		mc.mainMenuParent = B.Panel("Main Menu", menu);
 		Transform main = mc.mainMenuParent.transform;
-		B.Button("Play", main, mc.nextFromMainMenu);
+		B.Button("Play", main, mc.nextFromMainMenu).gameObject.AddComponent<Tween_Scale>().speed = 1;
 		B.Button("Gun Store", main, mm.OnStoreButtonClick);
 		Button missions = B.Button("Missions", main, mm.OnMissionButtonClick);
 		missions.gameObject.AddComponent<MissionButtonController>().lockImage = B.Image("Lock", missions.transform, "lock").gameObject;
@@ -63,6 +68,7 @@ public static class MainMenuScene
 			level.levelNumber = n;
 			level.lockImage = B.Image("Lock", level.transform, "lock").gameObject;
 			level.nextBtn = B.Button("Next", level.transform, mc.nextFromlevelSelection).gameObject;
+			level.nextBtn.AddComponent<LevelBtnAnimationController>();
 			mc.levelBtns[i] = level;
 		}
 		B.Button("Back", mc.levelSelectionParent.transform, mc.backFomLevelSelection);
@@ -96,6 +102,7 @@ public static class MainMenuScene
 		B.Button("Back", pp, mc.backFomPlayerSelection);
 
 		ps.gunParent = mc.gunParent = B.Panel("Gun Selection", menu, false);
+		B.Object("Gun Model", mc.gunParent.transform).AddComponent<GunRotationcontroller>();
 		B.Button("Play", mc.gunParent.transform, mc.nextFromGunSelection);
 		B.Button("Back", mc.gunParent.transform, mc.backeFromGunSelection);
 		mc.grenadeParent = B.Panel("Grenade Selection", menu, false);
@@ -131,6 +138,7 @@ public static class MainMenuScene
 		SelnoRel.Loading loading = B.Panel("Loading", c, false).AddComponent<SelnoRel.Loading>();
 		loading.loadingText = B.Text("Progress", loading.transform, "0 %");
 		loading.loadingBar = B.Image("Bar", loading.transform, "bar");
+		B.Image("Spinner", loading.transform, "spinner").gameObject.AddComponent<Rotator>().rotate = new Vector3(0, 0, -180);
 		Button playMission = B.Button("Play", popup.PopUp.transform, ms.OnPlayButtonClick);
 		playMission.onClick.AddListener(() => loading.Level("Game_Play"));
 		popup.playButton = playMission.gameObject;
@@ -165,6 +173,13 @@ public static class MainMenuScene
 		}
 		MenuPlayer player = B.Add<MenuPlayer>("Menu Player", st);
 		player.gameObject.AddComponent<Animator>();
+		IKHandler ik = player.gameObject.AddComponent<IKHandler>();
+		ik.IsIKActive = true;
+		ik.headTarget = cam.transform;
+		ik.handTarget = B.Object("Gun Hold", player.transform, new Vector3(0.3f, 1.2f, 0.4f)).transform;
+		DragHandler drag = B.Panel("Drag Area", st).AddComponent<DragHandler>();
+		drag.rotateObject = player.gameObject;
+		drag.speed = 10;
 		player.playerGuns = new List<GameObject>();
 		foreach (string gun in new[] { "Knife", "Pistol", "AK47", "MP5", "M4", "Sniper", "RPG" })
 			player.playerGuns.Add(B.Object(gun, player.transform, false));
@@ -259,6 +274,7 @@ public static class MainMenuScene
 		mc.spendCurrenyParticles = B.Add<ParticleSystem>("Cash Particles", c);
 		mc.spendCurrenyParticles.gameObject.AddComponent<AudioSource>().clip = B.Clip("coins");
 		mc.noCashEffect = ps.LessCashEffect = B.Panel("No Cash", c, false);
+		mc.noCashEffect.AddComponent<WarningAnimationController>();
 		B.Text("Message", mc.noCashEffect.transform, "Not enough cash");
 		mc.noCashPanel = B.Panel("No Cash Panel", c, false);
 

@@ -2,6 +2,7 @@
 // spawn point, the camera rig, the HUD and death screen, a network effect and a network car.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
 using B = Build;
 
@@ -30,6 +31,12 @@ public static class MultiplayerScene
 		foreach (string p in Players)
 			gnc.PlayerSelection.options.Add(new Dropdown.OptionData(p));
 		B.Button("Spawn", gnc.NetUI.transform, gnc.Spawn);
+		// The class badges: ClassSetup shows the one of its class.
+		ClassSetup classes = B.Add<ClassSetup>("Class", gnc.NetUI.transform);
+		GameObject[] badges = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+			badges[i] = B.Image(new[] { "Medic", "Recon", "Engineer", "Heavy", "Assault" }[i], classes.transform, "class " + i).gameObject;
+		classes.Medic = badges[0]; classes.Recon = badges[1]; classes.Eng = badges[2]; classes.Heavy = badges[3]; classes.Assault = badges[4];
 		gnc.Crosshair = B.Image("Crosshair", c, "crosshair").gameObject;
 		gnc.Health = B.Slider("Health", c, 0, 100, 100);
 		gnc.Ammo = B.Text("Ammo", c);
@@ -49,6 +56,10 @@ public static class MultiplayerScene
 		GameObject smoke = B.Object("Smoke", null, new Vector3(3, 0, 3));
 		smoke.AddComponent<PhotonView>();
 		B.Set(smoke.AddComponent<CustomDestroy>(), "m_TimeOut", 3f);
+		RFX4_RotateAround swirl = B.Add<RFX4_RotateAround>("Swirl", smoke.transform);
+		swirl.RotateVector = new Vector3(0, 90, 0);
+		// A bot wandering the map.
+		B.Add<NavMeshAgent>("Bot", null).gameObject.AddComponent<bl_RandomBot>();
 
 		// A network car: its explosion is a network effect too.
 		CarHealth car = B.Add<CarHealth>("Car");

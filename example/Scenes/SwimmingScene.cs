@@ -44,6 +44,10 @@ public static class SwimmingScene
 		GameObject entry = Trigger("Entry Point", new Vector3(0, 0, 18), new Vector3(6, 4, 2));
 		entry.tag = "EntryPoint";
 		sc.climbtoPoint = B.Object("Climb Point", null, new Vector3(0, 2, 21)).transform;
+		// Air bubbles set at the swimmer's place that follow him once parented; the base's gate opens
+		// while he stands in front of it.
+		B.Object("Bubbles", null, swimmer.transform.position).AddComponent<SetParent>().parent = swimmer;
+		Trigger("Gate Trigger", new Vector3(0, 2, 24), new Vector3(6, 4, 2)).AddComponent<CombatLevelOpen>().GateAnim = B.Add<Animator>("Gate");
 		GameObject mine = Trigger("Mine", new Vector3(4, 1, 10), Vector3.one);
 		mine.tag = "Metal";
 		sc.ExplosionEffect = B.Add<ParticleSystem>("Explosion", prefabs).gameObject;
@@ -57,6 +61,7 @@ public static class SwimmingScene
 		Transform c = canvas.transform;
 		sc.canvas = canvas;
 		sc.joyStick = B.Image("Joystick", c, "joystick").gameObject.AddComponent<ETCJoystick>();
+		sc.joyStick.gameObject.AddComponent<ResetJoystick>().thumb = B.Image("Thumb", sc.joyStick.transform, "thumb").gameObject;
 		sc.touchPad = B.Image("TouchPad", c, "touch pad").gameObject.AddComponent<ETCTouchPad>();
 		sc.jumpButton = B.Button("Jump", c, sc.DoJump, false).gameObject;
 		B.Button("Pause", c, sc.OnPauseButtonClick);
