@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One yes/no popup for the level. Its buttons call OnYesButton and OnNoButton, which raise the
-/// static events; the listener decides what happens and may close the popup via getActivePopup.
+/// static events. No always dismisses the popup; after Yes the listener may close it via
+/// getActivePopup.
 /// </summary>
 public class PopUpSystem : MonoBehaviour {
 
@@ -19,7 +20,7 @@ public class PopUpSystem : MonoBehaviour {
 	public Button yesButton;
 	public Button noButton;
 
-	// Set per popup: when true a button press hides the popup itself.
+	// Set per popup: when true the yes button hides the popup itself too.
 	bool closeOnAnswer;
 
 	public static PopUpSystem Instance {
@@ -57,9 +58,7 @@ public class PopUpSystem : MonoBehaviour {
 	}
 
 	public void OnNoButton () {
-		if (closeOnAnswer) {
-			popUp.SetActive (false);
-		}
+		popUp.SetActive (false);
 		if (NoButton != null) {
 			NoButton ();
 		}
