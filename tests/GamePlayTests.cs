@@ -288,6 +288,9 @@ public class GamePlayTests
 		Assert.True(Shown("No Video") && !Shown("Popup"));
 		Run("wait 2.1");
 		Assert.False(Shown("No Video"));
+		Run("click Sniper");
+		Run("click No");
+		Assert.False(Shown("Popup"));
 	}
 
 	[Fact]
