@@ -58,20 +58,10 @@ public class AdsTests
 			Assert.Equal("", Commands.Click(name));
 	}
 
-	static string Log(Action play)
-	{
-		TextWriter old = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); }
-		finally { Console.SetOut(old); }
-		return log.ToString();
-	}
-
 	// The full-screen ads the stand-ins print while play runs.
 	static string Ads(Action play)
 	{
-		return string.Join("\n", Log(play).Split('\n').Where(l => l.StartsWith("[") && !l.Contains("banner") && (l.Contains(" shown") || l.Contains(" showing"))));
+		return string.Join("\n", Game.Log(play).Split('\n').Where(l => l.StartsWith("[") && !l.Contains("banner") && (l.Contains(" shown") || l.Contains(" showing"))));
 	}
 
 	static bool Shown(string name) { return Commands.Find(name) != null; }
@@ -87,16 +77,16 @@ public class AdsTests
 		for (int i = 0; i < TestButtons.Length; i++)
 			Assert.Equal(expected[i], Ads(() => Click(TestButtons[i])));
 		Assert.Equal(Chartboost, Ads(AdsManager.Instance.OnNextButton));
-		string log = Log(() => Click("ShowBanner"));
+		string log = Game.Log(() => Click("ShowBanner"));
 		Assert.Contains("[AdMob] banner Bottom shown (banner-1)", log);
 		Assert.Contains("[AdMob] banner Top hidden (banner-1)", log);
 		Assert.Equal("[AdMob] rewarded video shown (ca-app-pub-0000000000000000/0000000003)", Ads(() => Click("ShowAdmobRewardBasedVideo")));
-		Assert.Contains("Video was completed.", Log(() => Click("ShowUnityRewardedVideo")));
+		Assert.Contains("Video was completed.", Game.Log(() => Click("ShowUnityRewardedVideo")));
 		Assert.Equal("[Chartboost] rewarded video shown (Default)", Ads(() => Click("ShowChartBoost_RewardedVideo")));
-		Assert.Contains("Purchase of remove_ads not paid", Log(() => Click("PurchaseProduct")));
-		Assert.Contains("-- --", Log(() => Click("GetLocalizedPrice")));
+		Assert.Contains("Purchase of remove_ads not paid", Game.Log(() => Click("PurchaseProduct")));
+		Assert.Contains("-- --", Game.Log(() => Click("GetLocalizedPrice")));
 		Click("Back", "Play", "Level 1");
-		Assert.Contains("[AdMob] banner Bottom hidden (banner-1)", Log(() => Click("Next")));
+		Assert.Contains("[AdMob] banner Bottom hidden (banner-1)", Game.Log(() => Click("Next")));
 	}
 
 	[Fact]
@@ -118,7 +108,7 @@ public class AdsTests
 		Assert.Equal(AdMob, Ads(() => Click("GamePausePanel")));
 		Assert.Equal("", Ads(() => Click("ExitGamePanel")));
 		Assert.Equal("other game", Commands.Find("Game Image").GetComponent<Image>().overrideSprite.name);
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.studio.othergame", Log(() => Click("Download")));
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.studio.othergame", Game.Log(() => Click("Download")));
 		Click("Close");
 		Assert.False(Shown("CustomAd(Clone)"));
 	}
@@ -128,7 +118,7 @@ public class AdsTests
 	{
 		Menu();
 		Click("Settings");
-		Assert.Contains("OpenURL: https://www.studio.example/privacy-policy", Log(() => Click("Privacy Policy")));
+		Assert.Contains("OpenURL: https://www.studio.example/privacy-policy", Game.Log(() => Click("Privacy Policy")));
 		Click("Consent");
 		Assert.Equal("Allow personalised ads?", Commands.Find("Instruction").GetComponent<Text>().text);
 		Click("Yes");
@@ -143,7 +133,7 @@ public class AdsTests
 
 		Click("Ads Test", "ShowRateUsPopUp");
 		Assert.Equal("Will you Rate Us?", Commands.Find("RateUsPopUp").GetComponentInChildren<Text>().text);
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Log(() => Click("Yes")));
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Game.Log(() => Click("Yes")));
 		Click("ShowRateUsDialog");
 		Assert.False(Shown("RateUsPopUp"));
 		Click("ShowRemoveAdsPopUp", "Yes");
@@ -169,7 +159,7 @@ public class AdsTests
 	{
 		Menu();
 		Serve("inter-2", 48);
-		Assert.Contains("Ads Ids are loaded from local XML", Log(Restart));
+		Assert.Contains("Ads Ids are loaded from local XML", Game.Log(Restart));
 		Assert.Equal("inter-1", AdsManager.Instance.admobInterstitialId);
 	}
 
@@ -181,7 +171,7 @@ public class AdsTests
 		Restart();
 		Assert.Equal("inter-2", AdsManager.Instance.admobInterstitialId);
 		File.Delete(Path.Combine(Game.Data, "server", Managers.AccountKey, "ads.json"));
-		Assert.Contains("Couldn't open file", Log(Restart));
+		Assert.Contains("Couldn't open file", Game.Log(Restart));
 		Assert.Equal("inter-2", AdsManager.Instance.admobInterstitialId);
 	}
 

@@ -31,4 +31,15 @@ public static class Game
 		Engine.StartScene(scene);
 		Engine.Advance(seconds);
 	}
+
+	// What the game printed while play ran.
+	public static string Log(Action play)
+	{
+		TextWriter old = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { play(); }
+		finally { Console.SetOut(old); }
+		return log.ToString();
+	}
 }

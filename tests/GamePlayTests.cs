@@ -197,20 +197,10 @@ public class GamePlayTests
 		Assert.Equal("剩余时间 :60", TextOf("Time Left"));
 		Run("wait 30.1");
 		Assert.Equal("剩余时间 :29", TextOf("Time Left"));
-		string log = Log(() => Run("wait 33"));
+		string log = Game.Log(() => Run("wait 33"));
 		Assert.True(Shown("Mission Failed") && !Shown("HUD"));
 		Assert.Equal("时间到了，你需要在每一个动作上都快而敏捷，以节省时间", TextOf("Details"));
 		Assert.Single(log.Split('\n'), l => l.Contains("interstitial shown"));
-	}
-
-	static string Log(Action play)
-	{
-		TextWriter old = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); }
-		finally { Console.SetOut(old); }
-		return log.ToString();
 	}
 
 	[Fact]

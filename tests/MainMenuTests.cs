@@ -32,16 +32,6 @@ public class MainMenuTests
 	static bool Pressable(string name) { return Commands.Find(name).GetComponent<Button>().interactable; }
 	static bool Marked(string day) { return Commands.Find(day, false).transform.GetChild(0).gameObject.activeSelf; }
 
-	static string Log(Action play)
-	{
-		TextWriter old = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); }
-		finally { Console.SetOut(old); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void MenuFlowGoesForwardAndBackInOrder()
 	{
@@ -259,7 +249,7 @@ public class MainMenuTests
 	public void PlayGamesSignsInPostsAndSignsOut()
 	{
 		Menu();
-		string log = Log(() =>
+		string log = Game.Log(() =>
 		{
 			Click("Leaderboard");
 			LeaderBoardManager.Instance.PostScore(1500, GPGSIds.leaderboard_battle_royale_grand_mobile_pacific_fort_craft_v2);
