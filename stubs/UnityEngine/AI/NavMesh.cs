@@ -11,7 +11,6 @@ namespace UnityEngine.AI
 
 	public static class NavMesh
 	{
-		public const int AllAreas = -1;
 
 		// Every point is on the mesh, so the nearest mesh point is the point itself.
 		public static bool SamplePosition (Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask) {

@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		readonly string state;
 		internal AnimatorStateInfo (string state) { this.state = state; }
-		public bool IsName (string name) => state != null && (name == state || name == "Base Layer." + state);
 	}
 
 	public abstract class StateMachineBehaviour : ScriptableObject

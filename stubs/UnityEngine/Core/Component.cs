@@ -95,7 +95,6 @@ namespace UnityEngine
 			Engine.invokes.Add (new Engine.Invocation { owner = this, name = methodName, at = Time.timeValue + time, repeat = repeatRate });
 		public void CancelInvoke () => Engine.invokes.RemoveAll (i => i.owner == this);
 		public void CancelInvoke (string methodName) => Engine.invokes.RemoveAll (i => i.owner == this && i.name == methodName);
-		public bool IsInvoking (string methodName) => Engine.invokes.Exists (i => i.owner == this && i.name == methodName);
 	}
 
 	static class Messages

@@ -137,7 +137,6 @@ namespace UnityEngine
 				if (g.name == name) return g;
 			return null;
 		}
-		public static GameObject FindWithTag (string tag) => FindGameObjectWithTag (tag);
 		public static GameObject FindGameObjectWithTag (string tag) {
 			GameObject[] all = FindGameObjectsWithTag (tag);
 			return all.Length > 0 ? all[0] : null;

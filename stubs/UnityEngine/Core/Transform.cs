@@ -43,7 +43,6 @@ namespace UnityEngine
 			return new Vector3 (s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
 		public Vector3 TransformDirection (Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection (Vector3 d) => Quaternion.Inverse (rotation) * d;
 
 		public void Translate (Vector3 v) => Translate (v, Space.Self);
 		public void Translate (Vector3 v, Space relativeTo) => position += relativeTo == Space.Self ? TransformDirection (v) : v;
@@ -106,14 +105,6 @@ namespace UnityEngine
 			return t;
 		}
 		public bool IsChildOf (Transform p) => this == p || parentValue != null && parentValue.IsChildOf (p);
-		public int GetSiblingIndex () => parentValue == null ? Engine.roots.IndexOf (go) : parentValue.children.IndexOf (this);
-		public void SetSiblingIndex (int index) {
-			if (parentValue == null) return;
-			parentValue.children.Remove (this);
-			parentValue.children.Insert (System.Math.Clamp (index, 0, parentValue.children.Count), this);
-		}
-		public void SetAsLastSibling () => SetSiblingIndex (int.MaxValue);
-		public void SetAsFirstSibling () => SetSiblingIndex (0);
 		public IEnumerator GetEnumerator () => children.ToArray ().GetEnumerator ();
 	}
 }

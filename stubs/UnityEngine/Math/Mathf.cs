@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static int Max (int a, int b) => a > b ? a : b;
 		public static float Sign (float f) => f >= 0f ? 1f : -1f;
 		public static float Floor (float f) => (float)Math.Floor (f);
-		public static float Round (float f) => (float)Math.Round (f, MidpointRounding.ToEven);
 		public static int FloorToInt (float f) => (int)Math.Floor (f);
 
 		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;

@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine's Random: one seedable generator; int Range excludes max, float Range includes it.
+// Stand-in for UnityEngine's Random: one generator; int Range excludes max, float Range includes it.
 namespace UnityEngine
 {
 	public static class Random
 	{
 		static System.Random rng = new System.Random ();
-
-		public static void InitState (int seed) { rng = new System.Random (seed); }
 
 		public static float value => (float)(rng.Next (0, 16777217) / 16777216.0);
 

@@ -17,13 +17,5 @@ namespace UnityEngine
 		public static implicit operator LayerMask (int v) => new LayerMask { m = v };
 
 		public static int NameToLayer (string name) => System.Array.IndexOf (names, name);
-		public static int GetMask (params string[] layerNames) {
-			int mask = 0;
-			foreach (string n in layerNames) {
-				int l = NameToLayer (n);
-				if (l >= 0) mask |= 1 << l;
-			}
-			return mask;
-		}
 	}
 }

@@ -37,17 +37,14 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> {}
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 		float min, max = 1, current;
-		bool whole;
 
 		public float minValue { get { return min; } set { min = value; Set(current); } }
 		public float maxValue { get { return max; } set { max = value; Set(current); } }
-		public bool wholeNumbers { get { return whole; } set { whole = value; Set(current); } }
 		public virtual float value { get { return current; } set { Set(value); } }
 
 		void Set(float v)
 		{
 			v = Mathf.Clamp(v, min, max);
-			if (whole) v = Mathf.Round(v);
 			if (v == current) return;
 			current = v;
 			onValueChanged.Invoke(v);
