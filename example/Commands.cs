@@ -12,6 +12,7 @@ using UnityStandardAssets.CrossPlatformInput;
 public static class Commands
 {
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+	public const string Usage = "show [NAME], click NAME, set NAME VALUE, press BUTTON, axis NAME VALUE, move NAME X Y Z, drag NAME DX DY, wait SECONDS, quit";
 
 	public static string Run(string line)
 	{
@@ -35,7 +36,7 @@ public static class Commands
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
-			return "usage: show [NAME], click NAME, set NAME VALUE, press BUTTON, axis NAME VALUE, move NAME X Y Z, drag NAME DX DY, wait SECONDS, quit\n";
+			return "usage: " + Usage + "\n";
 		}
 	}
 

@@ -10,7 +10,7 @@ public static class Program
 		Scenes.RegisterAll();
 		Engine.StartScene(args.Length > 0 ? args[0] : "Main_Menu");
 		Engine.Advance(0.1f);
-		Console.WriteLine("Commands: show [NAME], click NAME, set NAME VALUE, press BUTTON, axis NAME VALUE, move NAME X Y Z, drag NAME DX DY, wait SECONDS, quit");
+		Console.WriteLine("Commands: " + Commands.Usage);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -55,18 +55,10 @@ public static class LeanTween
 		return Add(gameObject, time, () => from = tr.position, r => tr.position = from + (to - from) * r);
 	}
 
-	// A RectTransform moves by its anchored position.
+	// A RectTransform moves by its anchored position, which is its local x and y.
 	public static LTDescr move(RectTransform rectTrans, Vector3 to, float time)
 	{
-		Vector3 from = Vector3.zero;
-		return Add(rectTrans.gameObject, time, () => { from = rectTrans.anchoredPosition; from.z = rectTrans.localPosition.z; }, r =>
-		{
-			Vector3 p = from + (to - from) * r;
-			rectTrans.anchoredPosition = p;
-			Vector3 local = rectTrans.localPosition;
-			local.z = p.z;
-			rectTrans.localPosition = local;
-		});
+		return moveLocal(rectTrans.gameObject, to, time);
 	}
 
 	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
