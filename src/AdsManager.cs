@@ -871,6 +871,8 @@ IEnumerator CheckConsent(){
 	}
 	void purchaseFailedEvent(int errorCode, string errorMessage) {
 		Debug.Log("purchaseFailedEvent: " + errorMessage);
+		if (OnItemPurchased != null)
+			this.OnItemPurchased(false, string.Empty);
 	}
 	void consumePurchaseSucceededEvent(OnePF.Purchase purchase) {
 		Debug.Log("consumePurchaseSucceededEvent: " + purchase);

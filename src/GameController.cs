@@ -61,6 +61,7 @@ public class GameController : MonoBehaviour {
     public Transform playerTempPos;
     public bl_MiniMap map;
     public bool isWalk = true;
+    float playerFarClipPlane;
 
     /// <summary>
     /// Finds the controller lazily and caches it. If none exists it returns null and searches again
@@ -438,6 +439,7 @@ public class GameController : MonoBehaviour {
         mainController.transform.position = playerTempPos.position;
         mainController.transform.eulerAngles = new Vector3(0, 0, 0);
         // A 0.1 far clip plane makes the player camera render almost nothing while driving.
+        playerFarClipPlane = cam.farClipPlane;
         cam.farClipPlane = 0.1f;
         FadeImg.GetComponent<FadeOutController>().enabled = true;
 
@@ -461,6 +463,10 @@ public class GameController : MonoBehaviour {
 
         playerHud.SetActive(true);
         map.m_Target = cam.transform.gameObject;
+        FadeImg.GetComponent<FadeOutController>().enabled = true;
+        cam.farClipPlane = playerFarClipPlane;
+        cam.gameObject.tag = "MainCamera";
+        driveCarBtn.SetActive(true);
     }
 
     public enum PlayerController { mainController = 1, antiAirCraftController = 2 }

@@ -32,6 +32,10 @@ public class Health : MonoBehaviour {
 			return;
 		}
 		health = Mathf.Max (health - damage, 0);
+		HealthDisplay display = GetComponentInChildren<HealthDisplay> ();
+		if (display) {
+			display.SetValues (health, maxHealth);
+		}
 		if (health <= 0) {
 			alive = false;
 			Die ();

@@ -119,7 +119,7 @@ public class LevelHandler : MonoBehaviour
         if (isDefuseBomb)
         {
             gc.uiController.ShowBombDefusedPanel();
-            gc.UpdateBombDefuseUI(bombDefused, totalBombsToDefuse);
+            gc.uiController.UpdateBombDefuseCounter(bombDefused, totalBombsToDefuse);
             gc.uiController.SetTotalTime(totalTime);
         }
 

@@ -110,9 +110,9 @@ public class MenuController : MonoBehaviour
         InvokeRepeating("HideTopBanner", 2f, 2f);
         Invoke("CheckForAchievement", 2f);
 
-        // Preselects the next uncleared level. levelBtns must have at least that many entries,
-        // because index num - 1 is used.
-        levelSelected(PlayerPrefs.GetInt("LevelsCleared", 0) + 1);
+        // Preselects the next uncleared level, or the last level once all are cleared, because
+        // index num - 1 is used.
+        levelSelected(Mathf.Min(PlayerPrefs.GetInt("LevelsCleared", 0) + 1, levelBtns.Length));
     }
 
     void HideTopBanner()
@@ -493,6 +493,7 @@ public class MenuController : MonoBehaviour
     /// </summary>
     private void AdsManager_Instance_OnRewardedVideoCallBack(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
     {
+        AdsManager.Instance.OnRewardedVideoCallBack -= AdsManager_Instance_OnRewardedVideoCallBack;
         if (_rewardType == RewardType.Cash && _result == RewardVideoResults.Completed)
         {
             addCurrency(100);
@@ -657,6 +658,7 @@ public class MenuController : MonoBehaviour
             AdsManager.Instance.SetEvent("More Games Screen");
         }
 
+        mainMenuParent.SetActive(false);
         moreGamesObj.SetActive(true);
     }
 
@@ -863,7 +865,7 @@ public class MenuController : MonoBehaviour
                     print("hhhhhhhhhhhhhhhhhhhhhhhhhhh");
                     achievementCount++;
                     achievementBtn.color = Color.green;
-                    achievementBtn.GetComponentInChildren<Text>().text = achievementBtn.GetComponentInChildren<Text>().text + ' ' + achievementCount;
+                    achievementBtn.GetComponentInChildren<Text>(true).text = achievementBtn.GetComponentInChildren<Text>(true).text + ' ' + achievementCount;
                 }
                 else
                 {
@@ -871,7 +873,7 @@ public class MenuController : MonoBehaviour
                     if(achievementCount==0)
                     {
                         print("ppppppppppppppppppppppppppppp");
-                        achievementBtn.GetComponentInChildren<Text>().text = achievementBtn.GetComponentInChildren<Text>().text;
+                        achievementBtn.GetComponentInChildren<Text>(true).text = achievementBtn.GetComponentInChildren<Text>(true).text;
                         achievementBtn.color = Color.white;
                     }
                    

@@ -33,6 +33,9 @@ public class PopUpSystem : MonoBehaviour {
 	}
 
 	public void ShowPopUp (string heading, string yesText, string noText, string message, Sprite sprite, bool closeOnAnswer) {
+		// One popup at a time: the listeners of the one before are dropped.
+		YesButton = null;
+		NoButton = null;
 		// Shown first: GetComponentInChildren finds the labels on active objects only.
 		popUp.SetActive (true);
 		this.closeOnAnswer = closeOnAnswer;
