@@ -164,6 +164,7 @@ public class GamePlayTests
 		Play(3);
 		Dive();
 		Assert.Equal("剩余: 2", TextOf("Left"));
+		Assert.Equal(0, PlayerPrefs.GetInt("StatisticBombsDefused"));
 		Run("move Commando -10 0 115", "wait 4.5");
 		Assert.Equal("6", Commands.Find("Bomb 1").GetComponentInChildren<Text>().text);
 		Run("move Commando 0 0 105");
@@ -174,6 +175,7 @@ public class GamePlayTests
 		Run("move Commando 10 0 115", "wait 10.1");
 		Run("wait 2");
 		Assert.True(Shown("Mission Complete"));
+		Assert.Equal(2, PlayerPrefs.GetInt("StatisticBombsDefused"));
 	}
 
 	[Fact]
@@ -251,6 +253,7 @@ public class GamePlayTests
 	{
 		Play(1);
 		Dive();
+		float far = GameController.Instance.cam.farClipPlane;
 		Run("click Drive Car", "wait 1");
 		Assert.False(Shown("Player HUD"));
 		Assert.True(Get("Fade").GetComponent<Image>().color.a > 0.4f);
@@ -260,6 +263,11 @@ public class GamePlayTests
 		Assert.Equal("Car Camera", Camera.main.name);
 		Run("click Exit Car", "wait 2.1");
 		Assert.True(Shown("Player HUD") && !Shown("Car HUD"));
+		Run("wait 2.1");
+		Assert.Equal(0, Get("Fade").GetComponent<Image>().color.a);
+		Assert.Equal(far, GameController.Instance.cam.farClipPlane);
+		Assert.Equal("MainCamera", GameController.Instance.cam.tag);
+		Assert.True(Shown("Drive Car"));
 		Get("Car").GetComponent<CarHealth>().Takedamage(120);
 		Run("wait 1");
 		Assert.True(Shown("Flames") && Shown("Burnt") && !Shown("Paint"));
@@ -295,8 +303,10 @@ public class GamePlayTests
 		});
 		Dive();
 		Assert.False(Shown("Reload"));
-		Run("click Sniper", "click Yes");
+		Run("click Sniper", "click No");
+		string log = Game.Log(() => Run("click Sniper", "click Yes"));
 		Assert.True(Shown("Reload") && Shown("Aim") && !Shown("Popup"));
+		Assert.Single(log.Split('\n'), l => l.Contains("showing rewardedVideo"));
 	}
 
 	[Fact]
@@ -306,6 +316,7 @@ public class GamePlayTests
 		Dive();
 		Punch(-6, 115, 1);
 		Assert.Equal(50, HealthOf("Enemy 1").health);
+		Assert.Equal(0.5f, HealthOf("Enemy 1").GetComponentInChildren<HealthDisplay>().healthImage.fillAmount);
 		Assert.Contains(Commands.All(true), g => g.name == "Blood(Clone)");
 		Get("Car").GetComponent<CarHealth>().Takedamage(120);
 		Run("move Enemy 2 12 0 102", "wait 0.5");

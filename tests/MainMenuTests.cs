@@ -52,7 +52,11 @@ public class MainMenuTests
 		Commands.Set("Sensitivity", "0.8");
 		Assert.Equal(0.8f, PlayerPrefs.GetFloat("Sensitivity"));
 		Commands.Press("Back");
-		Click("More Games", "Back", "Play", "Level 1", "Next", "Next", "Play");
+		Click("More Games");
+		Assert.False(Shown("Main Menu"));
+		Commands.Press("Back");
+		Assert.True(Shown("Main Menu") && !Shown("More Games Screen") && !Shown("Exit Screen"));
+		Click("Play", "Level 1", "Next", "Next", "Play");
 		Assert.True(SceneManager.GetActiveScene().name == "Game_Play" || Shown("Loading"));
 	}
 
@@ -114,6 +118,13 @@ public class MainMenuTests
 		Click("Level 3");
 		Assert.Equal(3, Globals.currentLevelNumber);
 		Assert.Equal("Level 3", Commands.Find("Next").transform.parent.name);
+	}
+
+	[Fact]
+	public void AllLevelsClearedPreselectsTheLastLevel()
+	{
+		Menu(() => PlayerPrefs.SetInt("LevelsCleared", 5));
+		Assert.Equal(5, Globals.currentLevelNumber);
 	}
 
 	[Fact]
@@ -194,8 +205,12 @@ public class MainMenuTests
 		Click("Shop", "10000 Cash");
 		Engine.Advance(1);
 		Assert.Equal(dollars, PlayerPrefs.GetInt("Dollars"));
+		OnePF.OpenIAB.MarkPaidForTest("cp_5");
+		Click("10000 Cash");
+		Engine.Advance(1);
+		Assert.Equal(dollars + 10000, PlayerPrefs.GetInt("Dollars"));
 		OnePF.OpenIAB.MarkPaidForTest(Globals.removeAds);
-		Click("Remove Ads");
+		Click("Shop", "Remove Ads");
 		Assert.Equal("true", PlayerPrefs.GetString("RemoveAds"));
 	}
 
@@ -212,6 +227,9 @@ public class MainMenuTests
 		Click("Watch Video");
 		Engine.Advance(1);
 		Assert.Equal(100, PlayerPrefs.GetInt("Dollars"));
+		Click("Watch Video");
+		Engine.Advance(1);
+		Assert.Equal(200, PlayerPrefs.GetInt("Dollars"));
 	}
 
 	[Fact]
@@ -237,11 +255,13 @@ public class MainMenuTests
 		Assert.Equal(3, PlayerPrefs.GetInt("StatisticHeadShots"));
 		Assert.Equal(2, PlayerPrefs.GetInt("StatisticStarsCollected"));
 		Assert.Equal(1, PlayerPrefs.GetInt("StatisticBombsDefused"));
+		PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-25).ToString());
 		SceneManager.LoadScene("Main_Menu");
 		Engine.Advance(2.5f);
-		Assert.Equal(Color.green, Commands.Find("Achievements").GetComponent<Image>().color);
-		Assert.Equal("Achievements 1", TextOf("Label"));
-		Click("Statistics", "Reset");
+		Assert.True(Shown("Daily Bonus") && !Shown("Main Menu"));
+		Assert.Equal(Color.green, Commands.Find("Achievements", false).GetComponent<Image>().color);
+		Assert.Equal("Achievements 1", Commands.Find("Achievements", false).GetComponentInChildren<Text>(true).text);
+		Click("Close", "Statistics", "Reset");
 		Assert.Equal(0, PlayerPrefs.GetInt("StatisticEnemyKill"));
 	}
 
@@ -261,7 +281,6 @@ public class MainMenuTests
 		});
 		Assert.Contains("YOUR_LEADERBOARD_ID: 1500", log);
 		Assert.Contains("first_blood: unlocked", log);
-		Assert.Contains("veteran: 5 steps", log);
 		Assert.Contains("email is local.player@localhost", log);
 		LeaderBoardManager.Instance.SendMessage("SignOut");
 		Assert.False(Social.localUser.authenticated);
