@@ -144,6 +144,18 @@ public class AdsTests
 	}
 
 	[Fact]
+	public void AStartInTheEUAsksTheAge()
+	{
+		Menu(() =>
+		{
+			string dir = Directory.CreateDirectory(Path.Combine(Game.Data, "ip-api.com", "json")).FullName;
+			File.WriteAllText(Path.Combine(dir, "index.html"), "{\"countryCode\":\"DE\"}");
+			Environment.SetEnvironmentVariable("WWW_OTHER_HOSTS", new Uri(Game.Data).AbsoluteUri);
+		});
+		Assert.Equal("Are you under 16?", Commands.Find("Instruction").GetComponent<Text>().text);
+	}
+
+	[Fact]
 	public void AFreshStartFetchesTheIdsAndStoresThem()
 	{
 		Menu();

@@ -21,6 +21,7 @@ public static class Game
 		Directory.CreateDirectory(Data);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Data);
 		Environment.SetEnvironmentVariable("ADMEDIATION_BASE_URL", null);
+		Environment.SetEnvironmentVariable("WWW_OTHER_HOSTS", null);
 		Engine.ExitOnQuit = false;
 		Engine.Reset();
 		if (!registered)

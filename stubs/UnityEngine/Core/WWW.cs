@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW: file:// is read, localhost is fetched, any other host fails at once (no traffic leaves).
+// Stand-in for UnityEngine.WWW: file:// is read, localhost is fetched, any other host fails at once (no traffic leaves),
+// unless WWW_OTHER_HOSTS names a base (a file:// folder or a localhost address) that answers for it.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -15,10 +16,11 @@ namespace UnityEngine
 
 		public WWW (string url) {
 			Uri u;
-			if (!Uri.TryCreate (url, UriKind.Absolute, out u)) err = "Malformed URL";
+			if (!Uri.TryCreate (OtherHost (url), UriKind.Absolute, out u)) err = "Malformed URL";
 			else if (u.IsFile) {
-				try { data = File.ReadAllBytes (u.LocalPath); } catch (Exception e) { err = "Couldn't open file " + u.LocalPath + ": " + e.Message; }
-			} else if ((u.Scheme == "http" || u.Scheme == "https") && (u.Host == "localhost" || u.Host == "127.0.0.1" || u.Host == "[::1]"))
+				// A folder's address reads its index.html, as a web server does.
+				try { data = File.ReadAllBytes (u.LocalPath.EndsWith ("/") ? u.LocalPath + "index.html" : u.LocalPath); } catch (Exception e) { err = "Couldn't open file " + u.LocalPath + ": " + e.Message; }
+			} else if ((u.Scheme == "http" || u.Scheme == "https") && u.IsLoopback)
 				fetch = Task.Run (async () => {
 					try {
 						HttpResponseMessage r = await client.GetAsync (u);
@@ -30,6 +32,14 @@ namespace UnityEngine
 				});
 			else err = "Cannot resolve destination host";
 			data ??= new byte[0];
+		}
+
+		// http(s)://HOST/PATH of a host other than this machine is read from BASE/HOST/PATH when WWW_OTHER_HOSTS is set.
+		static string OtherHost (string url) {
+			string b = Environment.GetEnvironmentVariable ("WWW_OTHER_HOSTS");
+			Uri u;
+			if (string.IsNullOrEmpty (b) || !Uri.TryCreate (url, UriKind.Absolute, out u) || u.Scheme != "http" && u.Scheme != "https" || u.IsLoopback) return url;
+			return b.TrimEnd ('/') + "/" + u.Host + u.PathAndQuery;
 		}
 
 		void Finish () {
