@@ -105,13 +105,10 @@ public static class Commands
 	{
 		string[] parts = name.Split('.');
 		GameObject g = Find(parts[0]);
-		ETCJoystick joystick = g ? g.GetComponent<ETCJoystick>() : null;
-		ETCTouchPad pad = g ? g.GetComponent<ETCTouchPad>() : null;
+		ETCControl control = g ? g.GetComponent<ETCControl>() : null;
 		bool y = parts.Length > 1 && parts[1].ToLower() == "y";
-		if (joystick != null)
-			(y ? joystick.axisY : joystick.axisX).axisValue = value;
-		else if (pad != null)
-			(y ? pad.axisY : pad.axisX).axisValue = value;
+		if (control != null)
+			(y ? control.axisY : control.axisX).axisValue = value;
 		else
 			CrossPlatformInputManager.SetAxis(name, value);
 		Engine.Frame();

@@ -70,6 +70,11 @@ public class SwimmingTests
 		Assert.True(death.entered);
 		Assert.Null(Commands.Find("Joystick"));
 		Assert.Null(Commands.Find("TouchPad"));
+		// The hidden joystick has no finger on it: the swimmer stops and the level does not complete.
+		float z = s.transform.position.z;
+		Engine.Advance(20);
+		Assert.Equal(z, s.transform.position.z, 0);
+		Assert.NotNull(Commands.Find("Canvas"));
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Easy Touch Controls' joystick and touch pad: each axis holds the value a finger sets (the example's `axis NAME[.y] VALUE` writes axisValue).
+// Stand-in for Easy Touch Controls' joystick and touch pad: each axis holds the value a finger sets (the example's `axis NAME[.y] VALUE` writes axisValue); a control switched off has no finger on it, so both axes read 0.
 using UnityEngine;
 
 [System.Serializable]
@@ -7,12 +7,17 @@ public class ETCAxis
 	public float axisValue;
 }
 
-public class ETCJoystick : MonoBehaviour
+public class ETCControl : MonoBehaviour
 {
 	public ETCAxis axisX = new ETCAxis(), axisY = new ETCAxis();
+
+	void OnDisable() { axisX.axisValue = axisY.axisValue = 0; }
 }
 
-public class ETCTouchPad : MonoBehaviour
+public class ETCJoystick : ETCControl
 {
-	public ETCAxis axisX = new ETCAxis(), axisY = new ETCAxis();
+}
+
+public class ETCTouchPad : ETCControl
+{
 }
