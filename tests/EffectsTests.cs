@@ -127,6 +127,7 @@ public class EffectsTests
 		Assert.Equal(1, fire.count);
 		Run("wait 0.3");
 		Assert.Equal(2, fire.count);
+		Assert.True(T("Fire").GetComponent<ParticleSystem>().isPlaying);
 		Run("click Watch Video", "wait 0.9");
 		Assert.Equal(0.6f, T("No Cash").localScale.x, 3);
 		Run("click Play", "click Level 1", "wait 0.3");

@@ -37,7 +37,6 @@ public static class Effects
 		GameObject demo = B.Object("Fire Demo", backdrop, false);
 		demo.AddComponent<FPSDemoReactivator>();
 		ParticleSystem fire = B.Add<ParticleSystem>("Fire", demo.transform);
-		fire.Play();
 		fire.gameObject.AddComponent<CFX_AutoStopLoopedEffect>();
 		fire.gameObject.AddComponent<CFX_Demo_Translate>().speed = 1;
 		demo.SetActive(true);
@@ -76,7 +75,6 @@ public static class Effects
 		front.gameObject.AddComponent<CombatLevelOpen>().GateAnim = gate;
 		// The explosion's looped fire stops after its time.
 		GameObject explosion = game.Find("Prefabs/Explosion").gameObject;
-		explosion.GetComponent<ParticleSystem>().Play();
 		explosion.AddComponent<CFX_AutoStopLoopedEffect>();
 		// The burning car's flickering light.
 		B.Object("Fire Light", game.Find("Car").Find("Flames")).AddComponent<WFX_LightFlicker>().time = 0.1f;

@@ -179,8 +179,10 @@ namespace UnityEngine
 		}
 
 		internal static void Activate (GameObject g) {
+			// A particle system plays on awake (Unity's default, kept by every scene here) whenever its object becomes active.
 			foreach (Component c in g.components.ToArray ())
 				if (c is MonoBehaviour m && !m.destroyed && g.activeInHierarchy) Wake (m);
+				else if (c is ParticleSystem p && g.activeInHierarchy) p.Play (false);
 			foreach (Transform t in g.transform.children.ToArray ())
 				if (t.go.activeSelfValue && g.activeInHierarchy) Activate (t.go);
 		}

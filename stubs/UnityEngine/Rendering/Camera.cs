@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Camera, Light and ParticleSystem: state only. Camera.main is the first
-// enabled camera on an active object tagged MainCamera; ScreenPointToRay uses Screen's size.
+// Stand-in for UnityEngine's Camera, Light and ParticleSystem: state only; a particle system plays when its object
+// becomes active. Camera.main is the first enabled camera on an active object tagged MainCamera; ScreenPointToRay uses Screen's size.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
