@@ -77,6 +77,7 @@ public class EffectsTests
 
 		Game.Start("Multiplayer", null, 2);
 		Assert.NotEqual(Vector3.zero, T("Bot").position);
+		Assert.Equal(0, T("Bot").position.y);
 		Assert.Equal(90, T("Swirl").eulerAngles.y, 0);
 		Assert.True(Commands.Find("Medic") && !Commands.Find("Heavy"));
 		T("Class").GetComponent<ClassSetup>().Class = 3;

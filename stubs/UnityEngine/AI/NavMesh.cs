@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.AI (NavMeshAgent, NavMesh, NavMeshHit, NavMeshPathStatus): the whole world is
-// walkable, so an agent walks straight to its destination at its speed.
+// Stand-in for UnityEngine.AI (NavMeshAgent, NavMesh, NavMeshHit, NavMeshPathStatus): the walkable ground is the
+// top of each solid collider without a rigidbody (what a baked mesh covers); an agent walks straight to its
+// destination at its speed.
 namespace UnityEngine.AI
 {
 	public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
@@ -11,11 +12,20 @@ namespace UnityEngine.AI
 
 	public static class NavMesh
 	{
-
-		// Every point is on the mesh, so the nearest mesh point is the point itself.
+		// The nearest point on walkable ground within maxDistance; false when there is none.
 		public static bool SamplePosition (Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask) {
-			hit = new NavMeshHit { position = sourcePosition };
-			return true;
+			hit = new NavMeshHit ();
+			bool found = false;
+			foreach (Collider c in Physics.OverlapSphere (sourcePosition, maxDistance)) {
+				if (c.isTrigger || c.attachedRigidbody) continue;
+				Bounds b = c.bounds;
+				Vector3 p = new Vector3 (Mathf.Clamp (sourcePosition.x, b.min.x, b.max.x), b.max.y, Mathf.Clamp (sourcePosition.z, b.min.z, b.max.z));
+				if (Vector3.Distance (p, sourcePosition) > maxDistance) continue;
+				maxDistance = Vector3.Distance (p, sourcePosition);
+				hit = new NavMeshHit { position = p };
+				found = true;
+			}
+			return found;
 		}
 	}
 
