@@ -48,10 +48,10 @@ public class MultiplayerTests
 	public void LethalDamageShowsTheDeathScreenAndRespawnsInvincible()
 	{
 		GameObject p = Spawned(0);
-		p.transform.position = new Vector3(20, 0, 20);
 		Health h = p.GetComponent<Health>();
-		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, 500f);
-		Assert.False(h.alive);
+		// The player walks into the blast.
+		Assert.Equal("", Commands.Move(p.name, new[] { 20f, 0f, 20f }));
+		Assert.Equal(0, h.health);
 		Assert.NotNull(Commands.Find("Death Screen"));
 		Engine.Advance(5.1f);
 		Assert.Null(Commands.Find("Death Screen"));

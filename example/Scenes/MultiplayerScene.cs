@@ -1,5 +1,5 @@
 // The Multiplayer scene: GlobalNetworkControl with its NetUI, the four network player prefabs, the
-// spawn point, the camera rig, the HUD and death screen, a network effect and a network car.
+// spawn point, the camera rig, the HUD and death screen, a blast, a network effect and a network car.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -58,6 +58,11 @@ public static class MultiplayerScene
 		B.Set(smoke.AddComponent<CustomDestroy>(), "m_TimeOut", 3f);
 		RFX4_RotateAround swirl = B.Add<RFX4_RotateAround>("Swirl", smoke.transform);
 		swirl.RotateVector = new Vector3(0, 90, 0);
+		// A blast that kills whoever walks into it and throws him up.
+		GameObject blast = B.Object("Blast", null, new Vector3(20, 0, 20));
+		blast.AddComponent<ParticleSystem>();
+		blast.AddComponent<SphereCollider>().isTrigger = true;
+		blast.AddComponent<ExplosionDeath>().power = 300;
 		// A bot wandering the map.
 		B.Add<NavMeshAgent>("Bot", null).gameObject.AddComponent<bl_RandomBot>();
 
