@@ -27,7 +27,7 @@ public static class Commands
 				case "click": return Click(Arg(w));
 				case "set": return Set(string.Join(" ", w.Skip(1).Take(w.Length - 2)), w[w.Length - 1]);
 				case "press": return Press(Arg(w));
-				case "axis": return Axis(w[1], float.Parse(w[2], Inv));
+				case "axis": return Axis(string.Join(" ", w.Skip(1).Take(w.Length - 2)), float.Parse(w[w.Length - 1], Inv));
 				case "move": return Move(string.Join(" ", w.Skip(1).Take(w.Length - 4)), w.Skip(w.Length - 3).Select(v => float.Parse(v, Inv)).ToArray());
 				case "drag": return Drag(string.Join(" ", w.Skip(1).Take(w.Length - 3)), float.Parse(w[w.Length - 2], Inv), float.Parse(w[w.Length - 1], Inv));
 				case "wait": Engine.Advance(float.Parse(w[1], Inv)); return "";

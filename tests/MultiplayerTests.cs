@@ -29,6 +29,8 @@ public class MultiplayerTests
 		Assert.True(p.GetComponent<PhotonView>().isMine);
 		Assert.Null(Commands.Find("NetUI"));
 		Assert.Same(p.transform, Commands.Find("Camera Rig").GetComponent<CameraRig>().target);
+		Assert.Equal("", Commands.Run("axis Mouse X 1"));
+		Assert.Equal(2.5f, Commands.Find("Camera Rig").transform.eulerAngles.y, 3);
 		Assert.Same(spawn, p.GetComponent<Health>().RespawnLocation);
 		Assert.Equal("5", Commands.Find("Ammo").GetComponent<Text>().text);
 		// Position, rotation and velocity follow the player's state in the stream.
