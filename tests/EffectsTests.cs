@@ -160,5 +160,13 @@ public class EffectsTests
 		Run("wait 1.1");
 		Assert.Equal(0, ColorOf("Fade").a);
 		Assert.False(T("Fade").GetComponent<FadeOutController>().enabled);
+		// A bomb left alone explodes; its fire plays, then stops after its time.
+		Landed(3);
+		GameObject bomb = T("Bomb 1").Find("Explosion").gameObject;
+		for (int i = 0; i < 9000 && !bomb.activeSelf; i++)
+			Engine.Frame();
+		Assert.True(bomb.GetComponent<ParticleSystem>().isPlaying);
+		Run("wait 2.6");
+		Assert.False(bomb.GetComponent<ParticleSystem>().isPlaying);
 	}
 }

@@ -1,6 +1,6 @@
 // The effect and helper scripts the scenes hold beside their main objects: the menu's atlas
 // images and effects backdrop, and the Game_Play level's floating pickups, head bob, cover point,
-// gate, burning light, explosion, spray and the defuse state that stops walking.
+// gate, burning light, spray and the defuse state that stops walking.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,9 +73,6 @@ public static class Effects
 		front.size = new Vector3(6, 2, 4);
 		front.isTrigger = true;
 		front.gameObject.AddComponent<CombatLevelOpen>().GateAnim = gate;
-		// The explosion's looped fire stops after its time.
-		GameObject explosion = game.Find("Prefabs/Explosion").gameObject;
-		explosion.AddComponent<CFX_AutoStopLoopedEffect>();
 		// The burning car's flickering light.
 		B.Object("Fire Light", game.Find("Car").Find("Flames")).AddComponent<WFX_LightFlicker>().time = 0.1f;
 	}

@@ -24,6 +24,8 @@ public static partial class GamePlayScene
 		explosion.AddComponent<SphereCollider>().isTrigger = true;
 		explosion.GetComponent<SphereCollider>().radius = 5;
 		explosion.AddComponent<ExplosionDeath>();
+		// Its looped fire stops after its time.
+		explosion.AddComponent<CFX_AutoStopLoopedEffect>();
 		GameObject enemy = EnemyTemplate(prefabs);
 
 		GameController gc = B.Add<GameController>("Game Controller", g);
