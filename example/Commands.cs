@@ -95,8 +95,6 @@ public static class Commands
 		else
 			CrossPlatformInputManager.SetButtonDown(button);
 		Engine.Frame();
-		if (button != "Back")
-			CrossPlatformInputManager.SetButtonUp(button);
 		Engine.Frame();
 		return "";
 	}

@@ -20,7 +20,8 @@ public static partial class GamePlayScene
 		gc.hud = B.Panel("HUD", c);
 		gc.playerHud = B.Panel("Player HUD", gc.hud.transform);
 		Transform h = gc.playerHud.transform;
-		gc.playerHud.AddComponent<UI_Aim>().cameraRig = gc.mainControllerCamera;
+		gc.uiAim = gc.playerHud.AddComponent<UI_Aim>();
+		gc.uiAim.cameraRig = gc.mainControllerCamera;
 		B.Button("Pause", h, ui.OnPauseButtonClick);
 		B.Slider("Health", h, 0, 100, 100);
 		B.Text("Ammo", h);

@@ -37,10 +37,6 @@ namespace SelnoRel
         {
             GameController.Instance.uiController.ActivateAirCraftAlert();
             yield return new WaitForSeconds(alertTime);
-            if (!antiAirCraft)
-            {
-                antiAirCraft = FindObjectOfType<AntiAirCraftController>();
-            }
             if (antiAirCraft)
             {
                 antiAirCraft.ApplyDamage(damage);
@@ -59,10 +55,6 @@ namespace SelnoRel
         /// </summary>
         IEnumerator Drop(int count)
         {
-            if (!wavesManager)
-            {
-                wavesManager = FindObjectOfType<WavesManager>();
-            }
             for (int i = 0; i < count; i++)
             {
                 Transform point = dropPoints[i % dropPoints.Length];

@@ -51,7 +51,6 @@ public class PhotonView : MonoBehaviour
 	// What the last serialization wrote for the other players.
 	public object[] lastOnSerializeDataSent;
 
-	public PhotonPlayer owner { get { return ownerId == PhotonNetwork.player.ID ? PhotonNetwork.player : null; } }
 	// Scene views belong to the master client, and the only player is master client.
 	public bool isMine { get { return ownerId == PhotonNetwork.player.ID || PhotonNetwork.isMasterClient; } }
 

@@ -18,16 +18,15 @@ namespace UnityEngine
 
 		public T GetComponent<T> () => go.GetComponent<T> ();
 		public Component GetComponent (Type t) => go.GetComponent (t);
-		public Component GetComponent (string type) => go.GetComponent (type);
 		public T[] GetComponents<T> () => go.GetComponents<T> ();
 		public T GetComponentInChildren<T> () => go.GetComponentInChildren<T> ();
 		public T GetComponentInChildren<T> (bool includeInactive) => go.GetComponentInChildren<T> (includeInactive);
 		public T[] GetComponentsInChildren<T> () => go.GetComponentsInChildren<T> ();
 		public T[] GetComponentsInChildren<T> (bool includeInactive) => go.GetComponentsInChildren<T> (includeInactive);
 		public T GetComponentInParent<T> () => go.GetComponentInParent<T> ();
-		public void SendMessage (string methodName) => go.SendMessage (methodName);
-		public void SendMessage (string methodName, object value) => go.SendMessage (methodName, value);
-		public void SendMessage (string methodName, object value, SendMessageOptions options) => go.SendMessage (methodName, value, options);
+		public void SendMessage (string methodName) {
+			if (go.activeInHierarchy && !go.SendMessageInternal (methodName, null)) Debug.LogError ("SendMessage " + methodName + " has no receiver!");
+		}
 
 		internal virtual void EngineUpdate (float dt) { }
 	}

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, activation, tags, Find and SendMessage.
+// Stand-in for UnityEngine.GameObject: components, activation, tags, Find and message delivery.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -6,8 +6,6 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component> ();
@@ -88,11 +86,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T> () => (T)(object)GetComponent (typeof (T));
-		public Component GetComponent (string type) {
-			foreach (Component c in components)
-				if (c.GetType ().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T> () {
 			var r = new List<T> ();
 			foreach (Component c in components)
@@ -137,26 +130,6 @@ namespace UnityEngine
 				if (g.name == name) return g;
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag (string tag) {
-			GameObject[] all = FindGameObjectsWithTag (tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-		public static GameObject[] FindGameObjectsWithTag (string tag) {
-			var r = new List<GameObject> ();
-			foreach (GameObject g in Engine.Live (false))
-				if (g.tagValue == tag) r.Add (g);
-			return r.ToArray ();
-		}
-
-		public void SendMessage (string methodName) => SendMessage (methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage (string methodName, object value) => SendMessage (methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage (string methodName, SendMessageOptions options) => SendMessage (methodName, null, options);
-		public void SendMessage (string methodName, object value, SendMessageOptions options) {
-			if (!activeInHierarchy) return;
-			if (!SendMessageInternal (methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
-		}
-
 		internal bool SendMessageInternal (string method, object arg) {
 			bool any = false;
 			foreach (Component c in components.ToArray ())

@@ -34,20 +34,16 @@ namespace UnityEngine
 		}
 		public static void DontDestroyOnLoad (Object target) {
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
-			if (g) g.transform.root.gameObject.keep = true;
+			if (!g) return;
+			Transform root = g.transform;
+			while (root.parentValue != null) root = root.parentValue;
+			root.go.keep = true;
 		}
 		public static T FindObjectOfType<T> () where T : Object {
 			foreach (GameObject g in Engine.Live (false))
 				foreach (Component c in g.components)
 					if (c is T t && !c.destroyed) return t;
 			return null;
-		}
-		public static T[] FindObjectsOfType<T> () where T : Object {
-			var r = new List<T> ();
-			foreach (GameObject g in Engine.Live (false))
-				foreach (Component c in g.components)
-					if (c is T t && !c.destroyed) r.Add (t);
-			return r.ToArray ();
 		}
 
 		public static T Instantiate<T> (T original) where T : Object => (T)Clone (original, null, false, null, null);

@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform: hierarchy with local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform> ();
@@ -29,9 +28,8 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler (value); }
 		public Vector3 lossyScale => parentValue == null ? localScaleValue : Vector3.Scale (parentValue.lossyScale, localScaleValue);
 
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation (value); }
-		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation (Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation (Vector3.up, value); }
+		public Vector3 forward => rotation * Vector3.forward;
+		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint (Vector3 p) {
 			Vector3 r = localPositionValue + localRotationValue * Vector3.Scale (localScaleValue, p);
@@ -42,11 +40,7 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse (localRotationValue) * (p - localPositionValue), s = localScaleValue;
 			return new Vector3 (s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 TransformDirection (Vector3 d) => rotation * d;
 
-		public void Translate (Vector3 v) => Translate (v, Space.Self);
-		public void Translate (Vector3 v, Space relativeTo) => position += relativeTo == Space.Self ? TransformDirection (v) : v;
-		public void Translate (float x, float y, float z) => Translate (new Vector3 (x, y, z));
 		public void Rotate (Vector3 eulers) => Rotate (eulers, Space.Self);
 		public void Rotate (Vector3 eulers, Space relativeTo) {
 			Quaternion q = Quaternion.Euler (eulers);
@@ -93,7 +87,6 @@ namespace UnityEngine
 			foreach (Transform c in children.ToArray ()) c.SetParent (null);
 		}
 
-		public Transform root => parentValue == null ? this : parentValue.root;
 		public int childCount => children.Count;
 		public Transform GetChild (int index) => children[index];
 		public Transform Find (string n) {
@@ -104,7 +97,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public bool IsChildOf (Transform p) => this == p || parentValue != null && parentValue.IsChildOf (p);
-		public IEnumerator GetEnumerator () => children.ToArray ().GetEnumerator ();
 	}
 }

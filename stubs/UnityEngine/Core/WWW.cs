@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
 		readonly Task<(byte[], string)> fetch;
@@ -68,6 +68,5 @@ namespace UnityEngine
 			}
 		}
 		public static string EscapeURL (string s) => Uri.EscapeDataString (s ?? "").Replace ("%20", "+");
-		public void Dispose () { }
 	}
 }

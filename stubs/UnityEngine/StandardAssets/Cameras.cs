@@ -1,4 +1,4 @@
-// Stand-in for Standard Assets' SmoothFollow and AutoCam, and the ImageEffects namespace.
+// Stand-in for Standard Assets' SmoothFollow and AutoCam.
 // SmoothFollow keeps behind its target at distance and height, damped; AutoCam moves to its
 // target's position and turns to its facing, at its move and turn speeds.
 using UnityEngine;
@@ -43,10 +43,4 @@ namespace UnityStandardAssets.Cameras
 			transform.rotation = Quaternion.Lerp(transform.rotation, m_Target.rotation, dt * m_TurnSpeed);
 		}
 	}
-}
-
-namespace UnityStandardAssets.ImageEffects
-{
-	// UIControl imports this namespace; no effect of it is used.
-	public class BlurOptimized : MonoBehaviour {}
 }

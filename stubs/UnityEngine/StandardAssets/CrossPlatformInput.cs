@@ -1,6 +1,6 @@
 // Stand-in for Standard Assets' CrossPlatformInputManager: virtual buttons and axes that the
-// example's input sets. SetButtonDown makes GetButtonDown true during the next frame, the button
-// then stays held until SetButtonUp; an axis keeps the last value set (0 if never set).
+// example's input sets. SetButtonDown makes GetButtonDown true during the next frame; an axis keeps
+// the last value set (0 if never set).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,14 +9,11 @@ namespace UnityStandardAssets.CrossPlatformInput
 	public static class CrossPlatformInputManager
 	{
 		static readonly Dictionary<string, int> pressedFrame = new Dictionary<string, int>();
-		static readonly HashSet<string> held = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		public static void SetButtonDown(string name) { held.Add(name); pressedFrame[name] = Time.frameCount; }
-		public static void SetButtonUp(string name) { held.Remove(name); }
+		public static void SetButtonDown(string name) { pressedFrame[name] = Time.frameCount; }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 
-		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name)
 		{
 			int f;
@@ -28,6 +25,6 @@ namespace UnityStandardAssets.CrossPlatformInput
 			return axes.TryGetValue(name, out v) ? v : 0;
 		}
 
-		internal static void Reset() { pressedFrame.Clear(); held.Clear(); axes.Clear(); }
+		internal static void Reset() { pressedFrame.Clear(); axes.Clear(); }
 	}
 }

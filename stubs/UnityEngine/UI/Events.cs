@@ -23,8 +23,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction> list;
 		List<UnityAction> calls { get { return list ?? (list = new List<UnityAction>()); } }
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction c in calls.ToArray()) Call(() => c()); }
 	}
 
@@ -34,8 +32,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction<T0>> list;
 		List<UnityAction<T0>> calls { get { return list ?? (list = new List<UnityAction<T0>>()); } }
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in calls.ToArray()) Call(() => c(arg0)); }
 	}
 }

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.UI's controls: Selectable, Button, Slider and Dropdown. A click goes
-// through OnPointerClick and reaches onClick only while the button is active and interactable.
+// Stand-in for UnityEngine.UI's controls: Selectable, Button, Slider and Dropdown. The example's
+// click reaches a button's onClick only while the button is active, enabled and interactable.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -17,19 +16,12 @@ namespace UnityEngine.UI
 			get { Image i = targetGraphic as Image; return i != null ? i : GetComponent<Image>(); }
 			set { targetGraphic = value; }
 		}
-		public virtual bool IsInteractable() { return interactable; }
-		public virtual bool IsActive() { return isActiveAndEnabled; }
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent {}
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-		public virtual void OnPointerClick(PointerEventData eventData)
-		{
-			if (IsActive() && IsInteractable()) onClick.Invoke();
-		}
 	}
 
 	public class Slider : Selectable
