@@ -361,4 +361,19 @@ public class GamePlayTests
 		Assert.Equal(1, clicks);
 		Assert.Equal("open door", Commands.Find("Action").GetComponent<Image>().sprite.name);
 	}
+
+	[Fact]
+	public void AWaveComesOnTheKillThatClearsTheWavesBeforeIt()
+	{
+		Play(2);
+		Dive();
+		Run("wait 5");
+		GameObject[] dropped = Commands.All(true).Where(g => g.name == "Enemy(Clone)").ToArray();
+		Punch(dropped[0].transform.position.x, dropped[0].transform.position.z);
+		Run("wait 1.5");
+		Assert.Single(Commands.All(true), g => g.name == "Enemy(Clone)" && g.GetComponent<Health>().alive);
+		Punch(dropped[1].transform.position.x, dropped[1].transform.position.z);
+		Run("wait 1.5");
+		Assert.Equal(2, Commands.All(true).Count(g => g.name == "Enemy(Clone)" && g.GetComponent<Health>().alive));
+	}
 }
