@@ -14,7 +14,7 @@ public class AdsTests
 {
 	const string Unity = "[Unity Ads] showing video", AdMob = "[AdMob] interstitial shown (inter-1)", Chartboost = "[Chartboost] interstitial shown (Default)";
 	static readonly string[] Placements = { "Loading", "HomeButton", "NextButton", "ReplayButton", "GamePause", "GameFail", "GameComplete", "MoreGames", "ExitScreen", "SettingsScreen" };
-	static readonly string[] Networks = { "Chartboost", "Admob", "Chartboost", "Admob", "Unity", "Chartboost", "Unity", "Chartboost", "None", "Chartboost" };
+	static readonly string[] Networks = { "Chartboost", "Admob", "Unity", "Admob", "Unity", "Chartboost", "Unity", "Chartboost", "None", "Chartboost" };
 	static readonly string[] TestButtons = { "EveryLoadingScreen", "HomeButton", "ReplayButton", "GamePausePanel", "GameFailPanel", "GameCompletePanel", "MoreGameExitPanel", "ExitGamePanel", "SettingsGamePanel" };
 	static bool gameplayRegistered;
 
@@ -72,11 +72,11 @@ public class AdsTests
 		Menu();
 		Assert.Equal(Chartboost, Ads(() => Click("Settings")));
 		Click("Ads Test");
-		// Loading reads the next button's string; "None" falls back to a Unity video.
+		// Each placement reads its own network (Loading's differs from the next button's); "None" falls back to a Unity video.
 		string[] expected = { Chartboost, AdMob, AdMob, Unity, Chartboost, Unity, Chartboost, Unity, Chartboost };
 		for (int i = 0; i < TestButtons.Length; i++)
 			Assert.Equal(expected[i], Ads(() => Click(TestButtons[i])));
-		Assert.Equal(Chartboost, Ads(AdsManager.Instance.OnNextButton));
+		Assert.Equal(Unity, Ads(AdsManager.Instance.OnNextButton));
 		string log = Game.Log(() => Click("ShowBanner"));
 		Assert.Contains("[AdMob] banner Bottom shown (banner-1)", log);
 		Assert.Contains("[AdMob] banner Top hidden (banner-1)", log);
