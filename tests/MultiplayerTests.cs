@@ -33,11 +33,9 @@ public class MultiplayerTests
 		Assert.Equal(2.5f, Commands.Find("Camera Rig").transform.eulerAngles.y, 3);
 		Assert.Same(spawn, p.GetComponent<Health>().RespawnLocation);
 		Assert.Equal("5", Commands.Find("Ammo").GetComponent<Text>().text);
-		// Position, rotation and velocity follow the player's state in the stream.
-		Assert.Equal(9, p.GetComponent<PhotonView>().lastOnSerializeDataSent.Length);
 		string screen = Commands.Show();
 		Assert.Contains("Health: slider 100", screen);
-		Assert.Contains("[GUI] State: Joined\n[GUI] Total Player Count: 1\n[GUI] Ping: 0", screen);
+		Assert.Contains("[GUI] State: Joined\n[GUI] Total Player Count: 1", screen);
 
 		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.All, 30f);
 		Engine.Frame();

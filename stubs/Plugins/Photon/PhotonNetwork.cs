@@ -138,7 +138,6 @@ public static class PhotonNetwork
 				PhotonMessageInfo info = new PhotonMessageInfo(player, Time.time, view);
 				foreach (Component observed in view.ObservedComponents)
 					if (observed) Call(observed, "OnPhotonSerializeView", new object[] { stream, info });
-				view.lastOnSerializeDataSent = stream.ToArray();
 			}
 		}
 	}

@@ -38,8 +38,6 @@ public class PhotonStream
 		if (isWriting) { Debug.LogError("Error: you cannot read this stream as it is writing."); return null; }
 		return data[readIndex++];
 	}
-
-	public object[] ToArray() { return data.ToArray(); }
 }
 
 public class PhotonView : MonoBehaviour
@@ -48,8 +46,6 @@ public class PhotonView : MonoBehaviour
 	public int ownerId;
 	public ViewSynchronization synchronization;
 	public List<Component> ObservedComponents = new List<Component>();
-	// What the last serialization wrote for the other players.
-	public object[] lastOnSerializeDataSent;
 
 	// Scene views belong to the master client, and the only player is master client.
 	public bool isMine { get { return ownerId == PhotonNetwork.player.ID || PhotonNetwork.isMasterClient; } }
