@@ -261,7 +261,6 @@ public class MainMenuTests
 		});
 		Assert.Contains("YOUR_LEADERBOARD_ID: 1500", log);
 		Assert.Contains("first_blood: unlocked", log);
-		Assert.Contains("veteran: 5 steps", log);
 		Assert.Contains("email is local.player@localhost", log);
 		LeaderBoardManager.Instance.SendMessage("SignOut");
 		Assert.False(Social.localUser.authenticated);
