@@ -12,7 +12,8 @@ namespace UnityEngine.AI
 
 	public static class NavMesh
 	{
-		// The nearest point on walkable ground within maxDistance; false when there is none.
+		// The nearest point on walkable ground within maxDistance (which shrinks to the nearest found so far); false when
+		// there is none.
 		public static bool SamplePosition (Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask) {
 			hit = new NavMeshHit ();
 			bool found = false;
