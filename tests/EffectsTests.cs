@@ -77,6 +77,7 @@ public class EffectsTests
 
 		Game.Start("Multiplayer", null, 2);
 		Assert.NotEqual(Vector3.zero, T("Bot").position);
+		Assert.Equal(0, T("Bot").position.y);
 		Assert.Equal(90, T("Swirl").eulerAngles.y, 0);
 		Assert.True(Commands.Find("Medic") && !Commands.Find("Heavy"));
 		T("Class").GetComponent<ClassSetup>().Class = 3;
@@ -127,6 +128,7 @@ public class EffectsTests
 		Assert.Equal(1, fire.count);
 		Run("wait 0.3");
 		Assert.Equal(2, fire.count);
+		Assert.True(T("Fire").GetComponent<ParticleSystem>().isPlaying);
 		Run("click Watch Video", "wait 0.9");
 		Assert.Equal(0.6f, T("No Cash").localScale.x, 3);
 		Run("click Play", "click Level 1", "wait 0.3");
@@ -158,5 +160,13 @@ public class EffectsTests
 		Run("wait 1.1");
 		Assert.Equal(0, ColorOf("Fade").a);
 		Assert.False(T("Fade").GetComponent<FadeOutController>().enabled);
+		// A bomb left alone explodes; its fire plays, then stops after its time.
+		Landed(3);
+		GameObject bomb = T("Bomb 1").Find("Explosion").gameObject;
+		for (int i = 0; i < 9000 && !bomb.activeSelf; i++)
+			Engine.Frame();
+		Assert.True(bomb.GetComponent<ParticleSystem>().isPlaying);
+		Run("wait 2.6");
+		Assert.False(bomb.GetComponent<ParticleSystem>().isPlaying);
 	}
 }

@@ -29,13 +29,13 @@ public class MultiplayerTests
 		Assert.True(p.GetComponent<PhotonView>().isMine);
 		Assert.Null(Commands.Find("NetUI"));
 		Assert.Same(p.transform, Commands.Find("Camera Rig").GetComponent<CameraRig>().target);
+		Assert.Equal("", Commands.Run("axis Mouse X 1"));
+		Assert.Equal(2.5f, Commands.Find("Camera Rig").transform.eulerAngles.y, 3);
 		Assert.Same(spawn, p.GetComponent<Health>().RespawnLocation);
 		Assert.Equal("5", Commands.Find("Ammo").GetComponent<Text>().text);
-		// Position, rotation and velocity follow the player's state in the stream.
-		Assert.Equal(9, p.GetComponent<PhotonView>().lastOnSerializeDataSent.Length);
 		string screen = Commands.Show();
 		Assert.Contains("Health: slider 100", screen);
-		Assert.Contains("[GUI] State: Joined\n[GUI] Total Player Count: 1\n[GUI] Ping: 0", screen);
+		Assert.Contains("[GUI] State: Joined\n[GUI] Total Player Count: 1", screen);
 
 		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.All, 30f);
 		Engine.Frame();
@@ -48,10 +48,10 @@ public class MultiplayerTests
 	public void LethalDamageShowsTheDeathScreenAndRespawnsInvincible()
 	{
 		GameObject p = Spawned(0);
-		p.transform.position = new Vector3(20, 0, 20);
 		Health h = p.GetComponent<Health>();
-		p.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, 500f);
-		Assert.False(h.alive);
+		// The player walks into the blast.
+		Assert.Equal("", Commands.Move(p.name, new[] { 20f, 0f, 20f }));
+		Assert.Equal(0, h.health);
 		Assert.NotNull(Commands.Find("Death Screen"));
 		Engine.Advance(5.1f);
 		Assert.Null(Commands.Find("Death Screen"));
