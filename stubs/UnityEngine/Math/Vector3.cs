@@ -38,10 +38,9 @@ namespace UnityEngine
 		public static Vector3 Min (Vector3 a, Vector3 b) => new Vector3 (Math.Min (a.x, b.x), Math.Min (a.y, b.y), Math.Min (a.z, b.z));
 		public static Vector3 Max (Vector3 a, Vector3 b) => new Vector3 (Math.Max (a.x, b.x), Math.Max (a.y, b.y), Math.Max (a.z, b.z));
 
-		// Lerp clamps t, so t >= 1 gives b itself.
+		// Lerp clamps t; at t = 1 the float sum may differ from b in its last digit, as in Unity.
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) {
-			if (t >= 1f) return b;
-			if (t < 0f) t = 0f;
+			t = Mathf.Clamp01 (t);
 			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
