@@ -219,6 +219,7 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 		{
 			//already one running just destroy 
 			Destroy(gameObject);
+			return;
 		}
 		//for testing 
 		if (isPlayerPrefsDelete) {
@@ -304,7 +305,7 @@ IEnumerator CheckConsent(){
 
 		yield return www;
 
-		if (!string.IsNullOrEmpty (www.text) && www.text.Length > 0) {
+		if (!string.IsNullOrEmpty (www.text) && www.text.Contains ("countryCode")) {
 			string result = www.text;
 
 		String[] tokens = result.Split(new string[] { "countryCode" }, StringSplitOptions.RemoveEmptyEntries);
@@ -315,7 +316,7 @@ IEnumerator CheckConsent(){
 
 
 	void StartConsent(){
-		if(countryCode=="BE"||countryCode=="EL"||countryCode=="LT"||countryCode=="PT"||countryCode=="BG"||countryCode=="ES"||countryCode=="LU"||countryCode=="RO"||countryCode=="CZ"||countryCode=="FR"||countryCode=="HU"||countryCode=="SI"||countryCode=="DK"||countryCode=="HR"||countryCode=="MT"||countryCode=="SK"||countryCode=="DE"||countryCode=="IT"||countryCode=="NL"||countryCode=="FI"||countryCode=="EE"||countryCode=="CY"||countryCode=="AT"||countryCode=="SE"||countryCode=="IE"||countryCode=="LV"||countryCode=="PL"||countryCode=="UK"||countryCode=="CH"||countryCode=="NO"||countryCode=="IS"||countryCode=="LI") {
+		if(countryCode=="BE"||countryCode=="GR"||countryCode=="LT"||countryCode=="PT"||countryCode=="BG"||countryCode=="ES"||countryCode=="LU"||countryCode=="RO"||countryCode=="CZ"||countryCode=="FR"||countryCode=="HU"||countryCode=="SI"||countryCode=="DK"||countryCode=="HR"||countryCode=="MT"||countryCode=="SK"||countryCode=="DE"||countryCode=="IT"||countryCode=="NL"||countryCode=="FI"||countryCode=="EE"||countryCode=="CY"||countryCode=="AT"||countryCode=="SE"||countryCode=="IE"||countryCode=="LV"||countryCode=="PL"||countryCode=="GB"||countryCode=="CH"||countryCode=="NO"||countryCode=="IS"||countryCode=="LI") {
 			if(PlayerPrefs.GetString("ConsentReceived","false")=="false") {
 				this.AskConsent ();
 				Debug.Log ("asking consent");

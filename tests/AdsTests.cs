@@ -143,16 +143,24 @@ public class AdsTests
 		Assert.Equal("true", PlayerPrefs.GetString("RemoveAds"));
 	}
 
+	// What the geo lookup answers, served for its host.
+	static void Geo(string answer)
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Game.Data, "ip-api.com", "json")).FullName;
+		File.WriteAllText(Path.Combine(dir, "index.html"), answer);
+		Environment.SetEnvironmentVariable("WWW_OTHER_HOSTS", new Uri(Game.Data).AbsoluteUri);
+	}
+
 	[Fact]
 	public void AStartInTheEUAsksTheAge()
 	{
-		Menu(() =>
-		{
-			string dir = Directory.CreateDirectory(Path.Combine(Game.Data, "ip-api.com", "json")).FullName;
-			File.WriteAllText(Path.Combine(dir, "index.html"), "{\"countryCode\":\"DE\"}");
-			Environment.SetEnvironmentVariable("WWW_OTHER_HOSTS", new Uri(Game.Data).AbsoluteUri);
-		});
+		// The lookup answers ISO codes: the United Kingdom is GB.
+		Menu(() => Geo("{\"countryCode\":\"GB\"}"));
 		Assert.Equal("Are you under 16?", Commands.Find("Instruction").GetComponent<Text>().text);
+		// An answer without a country (an error or a rate limit) asks nothing and throws nothing.
+		Geo("{\"status\":\"fail\",\"message\":\"quota\"}");
+		Assert.DoesNotContain("Exception", Game.Log(Restart));
+		Assert.False(Shown("AgePopUp"));
 	}
 
 	[Fact]
@@ -221,6 +229,8 @@ public class AdsTests
 		Click("Play");
 		Assert.Equal(steps.Substring(8), LoadAndWatch("Progress", "Bar"));
 		Assert.Equal("Game_Play", SceneManager.GetActiveScene().name);
+		// Back in the menu, its scene's copy of the manager is dropped before it starts anything.
+		Assert.DoesNotContain("[SupportService]", Game.Log(() => { SceneManager.LoadScene("Main_Menu"); Engine.Frame(); }));
 	}
 
 	[Fact]
