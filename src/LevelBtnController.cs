@@ -14,6 +14,7 @@ public class LevelBtnController : MonoBehaviour {
 	{
         lockImage.SetActive(false);
         nextBtn.SetActive(false);
+        gameObject.GetComponent<Button>().interactable = true;
 
         // A level is open when it is at most one past the cleared count. For example, with 3
         // cleared, levels 1 to 4 are open.

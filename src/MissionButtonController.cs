@@ -8,6 +8,7 @@ public class MissionButtonController : MonoBehaviour {
 	void OnEnable()
 	{
         lockImage.SetActive(false);
+        gameObject.GetComponent<UnityEngine.UI.Button>().interactable = true;
         // Missions stay locked until at least 20 levels are cleared.
         if (PlayerPrefs.GetInt("LevelsCleared", 0) < 20)
 		{

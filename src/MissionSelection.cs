@@ -75,7 +75,7 @@ public class MissionSelection : MonoBehaviour
 
     void PlayPopUpAnimation()
     {
-        StopCoroutine(_PlayPopUpAnimation());
+        StopAllCoroutines();
         StartCoroutine(_PlayPopUpAnimation());
 
     }
@@ -92,7 +92,7 @@ public class MissionSelection : MonoBehaviour
         missionPopUp.PopUp.transform.position = Vector3.Lerp(missionPopUp.startPosition, missionPopUp.endPosition, lerpTime);
         missionPopUp.PopUp.transform.localScale = Vector3.Lerp(missionPopUp.startScale, Vector3.one, lerpTime);
         yield return null;
-        if (!missionPopUp.PopUp.transform.position.Equals(missionPopUp.endPosition))
+        if (lerpTime < 1)
         {
             StopCoroutine("_PlayPopUpAnimation");
             StartCoroutine(_PlayPopUpAnimation());

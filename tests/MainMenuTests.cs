@@ -112,6 +112,11 @@ public class MainMenuTests
 	{
 		Menu(() => PlayerPrefs.SetInt("LevelsCleared", 2));
 		Assert.False(Pressable("Missions"));
+		// A lock is read again each time the menu opens, and an open lock makes the button pressable.
+		PlayerPrefs.SetInt("LevelsCleared", 20);
+		Click("Play", "Back");
+		Assert.True(Pressable("Missions"));
+		PlayerPrefs.SetInt("LevelsCleared", 2);
 		Click("Play");
 		Assert.True(Pressable("Level 3"));
 		Assert.Equal("Level 4 is not interactable\n", Commands.Click("Level 4"));
@@ -175,6 +180,8 @@ public class MainMenuTests
 	public void MissionsOpenByUnlockAndPlayStoresTheMission()
 	{
 		Menu(() => PlayerPrefs.SetInt("UnlockedMission", 2));
+		// On a device the canvas sits where the screen puts it, so positions are rarely whole numbers.
+		Commands.Move("Canvas", new[] { 0.1f, 0.3f, 0 });
 		Click("Gun Store", "Play");
 		Assert.Equal("Locked", Commands.Find("Mission 3").GetComponentInChildren<Text>().text);
 		Click("Mission 3");
@@ -183,6 +190,9 @@ public class MainMenuTests
 		Engine.Advance(1.5f);
 		Transform popup = Commands.Find("Mission Popup").transform;
 		Assert.True(popup.localScale == Vector3.one && popup.localPosition == Vector3.zero);
+		// The grow ends there: the popup is not moved again.
+		Commands.Move("Mission Popup", new[] { 5f, 5f, 0 });
+		Assert.Equal(5f, popup.position.x);
 		Assert.Equal("10", TextOf("Gold"));
 		Click("Play");
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentMission"));
