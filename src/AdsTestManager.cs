@@ -83,7 +83,7 @@ public class AdsTestManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Every call adds the handler again, so purchasing twice logs each later result twice.
+    /// The handler is added for each purchase and removes itself on its result.
     /// </summary>
     public void PurchaseProduct(string InAppID)
     {
@@ -94,6 +94,7 @@ public class AdsTestManager : MonoBehaviour
 
     void Instance_OnItemPurchased(bool _result, string _productID)
     {
+        AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
         Debug.Log("Purchaed " + _productID);
     }
 

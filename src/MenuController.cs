@@ -856,7 +856,7 @@ public class MenuController : MonoBehaviour
     public void CheckForAchievement()
     {
         achievementCount = 0;
-       if(AdsManager.Instance.saveData)
+       if(AdsManager.Instance && AdsManager.Instance.saveData)
         {
             foreach (var data in AdsManager.Instance.saveData.gameAchievements)
             {

@@ -28,7 +28,7 @@ public class MenuPlayer : MonoBehaviour
     public void ActiveGun(int index)
     {
         gunIndex = index;
-        StopCoroutine(ActiveGun());
+        StopAllCoroutines();
         StartCoroutine(ActiveGun());
     }
 

@@ -53,6 +53,7 @@ public class PlayerSelectionBtnController : MonoBehaviour
         }
 
         // Only the centred player fades up; every other player fades down.
+        StopAllCoroutines();
         if(index != playerIndex)
             StartCoroutine(fadeOutButton());
         else
@@ -63,10 +64,10 @@ public class PlayerSelectionBtnController : MonoBehaviour
 
     IEnumerator fadeOutButton()
     {
-        float targetAlpha =  0.9f;
+        float targetAlpha =  GetComponent<Image>().color.a;
 
         // MoveTowards lands exactly on 0.5, so the equality check ends the loop; at 1 alpha per
-        // second this takes about 0.4 seconds.
+        // second this takes about 0.4 seconds from 0.9.
         while (targetAlpha != 0.5f)
         {
             targetAlpha = Mathf.MoveTowards (targetAlpha, 0.5f, 1 * Time.deltaTime);
@@ -80,7 +81,7 @@ public class PlayerSelectionBtnController : MonoBehaviour
 
     IEnumerator fadeInButton()
     {
-        float targetAlpha =  0.5f;
+        float targetAlpha =  GetComponent<Image>().color.a;
 
         while (targetAlpha != 0.9f)
         {
