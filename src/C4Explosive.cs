@@ -157,6 +157,7 @@ public class C4Explosive : MonoBehaviour
     /// </summary>
     void Detonate()
     {
+        StopCoroutine(defuseCoroutine);
         remaingTime.gameObject.SetActive(false);
         audioSource.Stop();
         Explosion.SetActive(true);

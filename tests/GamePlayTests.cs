@@ -183,10 +183,12 @@ public class GamePlayTests
 	{
 		Play(3);
 		Dive();
-		Run("move Commando 10 0 110", "wait 121");
+		// The defuse starts too late: the bomb explodes mid-defuse and is not counted defused.
+		Run("move Commando 10 0 110", "wait 111", "move Commando 10 0 115", "wait 10");
 		Transform bomb = Get("Bomb 2").transform;
 		Assert.True(bomb.Find("Explosion").gameObject.activeSelf && !bomb.Find("C4").gameObject.activeSelf);
 		Assert.False(HealthOf("Commando").alive);
+		Assert.Equal(0, PlayerPrefs.GetInt("StatisticBombsDefused"));
 		Run("wait 2");
 		Assert.True(Shown("Mission Failed"));
 	}
