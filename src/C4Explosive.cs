@@ -88,15 +88,14 @@ public class C4Explosive : MonoBehaviour
         {
             AnimStart();
             remaingTime.color = Color.green;
-            // This counts down in whole seconds. defusalTime reaches exactly 0 only when it starts
-            // at a whole number, and a fractional value would skip DefuseComplete.
+            // This counts down in whole seconds, so a fractional defusalTime ends just below 0.
             while (defusalTime > 0)
             {
                 remaingTime.text = defusalTime.ToString();
                 yield return new WaitForSeconds(1f);
                 defusalTime -= 1;
             }
-            if (defusalTime == 0)
+            if (defusalTime <= 0)
             {
 
                 DefuseComplete();
