@@ -47,8 +47,8 @@ public class C4Explosive : MonoBehaviour
     {
         audioSource = GetComponent<AudioSource>();
         startingTime = Time.time;
-        // A single IEnumerator instance is reused, so restarting it after OnTriggerExit continues
-        // from where it stopped instead of starting over.
+        // OnTriggerExit replaces this IEnumerator with a fresh one, so a defuse restarted after
+        // leaving starts over.
         defuseCoroutine = Defuse();
     }
 
@@ -145,6 +145,7 @@ public class C4Explosive : MonoBehaviour
             // the inspector.
             defusalTime = 10;
             StopCoroutine(defuseCoroutine);
+            defuseCoroutine = Defuse();
             remaingTime.text = "Defuse";
             remaingTime.color = Color.red;
             AnimEnd();
