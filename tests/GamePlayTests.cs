@@ -67,6 +67,11 @@ public class GamePlayTests
 		Assert.Equal(1, Time.timeScale);
 		Run("click Parachute", "wait 1");
 		Assert.True(Get("Parachute").activeInHierarchy);
+		// The door swing has ended: it no longer turns the door back each frame.
+		Transform door = Get("Door").transform;
+		door.localEulerAngles = Vector3.zero;
+		Run("wait 0.1");
+		Assert.Equal(Vector3.zero, door.localEulerAngles);
 		Run("wait 14");
 		Assert.True(Shown("Sky Diver") && Get("Sky Diver").GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
 		Run("wait 5");

@@ -203,9 +203,9 @@ namespace SkyDiver
                     if ( isOpen )
                     {
                         doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].closeAngle, doors[i].openAngle, tempDoorSpeed / 20);
-                        // Euler angles read back normalised to 0–360, so end angles outside that
-                        // range may never match.
-                        if ( doors[i].doorTransform.localEulerAngles.Equals(doors[i].openAngle) )
+                        // Rotations are compared, as Euler angles read back rounded and normalised
+                        // to 0–360 may never match the end angle.
+                        if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].openAngle) )
                         {
                             isDone = true;
                         }
@@ -213,7 +213,7 @@ namespace SkyDiver
                     else
                     {
                         doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].openAngle, doors[i].closeAngle, tempDoorSpeed / 20);
-                        if ( doors[i].doorTransform.localEulerAngles.Equals(doors[i].closeAngle) )
+                        if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].closeAngle) )
                         {
                             isDone = true;
                         }
