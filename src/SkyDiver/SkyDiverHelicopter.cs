@@ -198,8 +198,8 @@ namespace SkyDiver
                 if ( doors[i].doorTransform )
                 {
                     // Progress grows once per door per frame, so more doors finish sooner; at
-                    // speed 6 with one door it takes about 20 / 6 ≈ 3.3 seconds to reach t = 1.
-                    tempDoorSpeed += Time.deltaTime * speed;
+                    // doorOpenCloseSpeed 1 with one door it takes about 20 seconds to reach t = 1.
+                    tempDoorSpeed += Time.deltaTime * doorOpenCloseSpeed;
                     if ( isOpen )
                     {
                         doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].closeAngle, doors[i].openAngle, tempDoorSpeed / 20);
