@@ -83,7 +83,12 @@ public class GamePlayTests
 	public void FreeFallToTheGroundFails()
 	{
 		Play(1);
-		Run("wait 18", "click Start", "click Jump", "wait 6");
+		Run("wait 18");
+		// Closing the door while it still opens: one swing, a quarter shut after 5 of its 20 s.
+		Get("Helicopter").GetComponent<SkyDiver.SkyDiverHelicopter>().OpenDoor(false);
+		Run("wait 5");
+		Assert.InRange(Get("Door").transform.localEulerAngles.y, 60, 75);
+		Run("click Start", "click Jump", "wait 6");
 		Assert.True(Shown("Dive Failed"));
 		Assert.Equal(0, Time.timeScale);
 		Run("click Restart");

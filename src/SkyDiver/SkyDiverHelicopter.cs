@@ -184,8 +184,8 @@ namespace SkyDiver
             {
                 // Reset so the swing starts from the closed or open pose.
                 tempDoorSpeed = 0;
-                StopCoroutine(AutomaticDoorSystem());
-                StartCoroutine(AutomaticDoorSystem());
+                StopCoroutine("AutomaticDoorSystem");
+                StartCoroutine("AutomaticDoorSystem");
             }
         }
         /// <summary>
@@ -225,7 +225,7 @@ namespace SkyDiver
             if ( !isDone )
             {
                 StopCoroutine(AutomaticDoorSystem());
-                StartCoroutine(AutomaticDoorSystem());
+                StartCoroutine("AutomaticDoorSystem");
             }
         }
     }
