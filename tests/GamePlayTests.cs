@@ -53,8 +53,12 @@ public class GamePlayTests
 	public void SkyDiveLandsOnTheTargetAndHandsOverToTheSoldier()
 	{
 		Play(1);
+		// A helicopter turned a little: the player still gets to its holding point.
+		Get("Helicopter").transform.rotation = Quaternion.Euler(0, 10, 0);
 		Assert.False(Shown("Game UI"));
-		Run("wait 18");
+		Run("wait 3");
+		Assert.Equal(SkyDiver.SkyDiver.States.Land, Get("Sky Diver").GetComponent<SkyDiver.SkyDiver>().currentState);
+		Run("wait 15");
 		Assert.True(Shown("Level Start") && Shown("Start") && Shown("Jump"));
 		Run("click Start", "click Jump", "wait 1.6");
 		Assert.True(Get("Sky Diver").transform.position.y < 24);

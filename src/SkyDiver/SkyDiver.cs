@@ -333,10 +333,10 @@ namespace SkyDiver
                     transform.position = Vector3.Lerp(transform.position,
                         hangingTrans.position, Time.deltaTime / Vector3.Distance(transform.position, hangingTrans.position) * 3);
 
-                    // This is an exact Vector3 equality on a lerped position, so the transition
-                    // depends on the lerp landing on the point. The lerp factor grows as the
-                    // distance shrinks, so the step reaches the target once the factor passes 1.
-                    if (transform.position.Equals(hangingTrans.position))
+                    // Vector3 == is approximate, as the position set through the helicopter reads
+                    // back a little off. The lerp factor grows as the distance shrinks, so the
+                    // step reaches the target once the factor passes 1.
+                    if (transform.position == hangingTrans.position)
                     {
                         // Land again pauses the loop once the player reaches the holding point.
                         // JumpButton then resumes it from Hang.
