@@ -377,7 +377,7 @@ namespace SkyDiver
                     rb.AddForce(-transform.up * (rb.mass * 10 * jumpForce), ForceMode.Force);
                     yield return new WaitForSeconds(0.2f);
                     StopCoroutine("CameraSpeed");
-                    StartCoroutine(CameraSpeed(5));
+                    StartCoroutine("CameraSpeed", 5f);
 
                     rb.freezeRotation = true;
                     followStartAngle = cameraFollowTransform[1].localEulerAngles.x;
@@ -432,13 +432,13 @@ namespace SkyDiver
                         if (isFocusOn && cameraFollowIndex.Equals(2))
                         {
                             StopCoroutine("CameraSpeed");
-                            StartCoroutine(CameraSpeed(5));
+                            StartCoroutine("CameraSpeed", 5f);
                             autoCam.m_Target = cameraFollowTransform[cameraFollowIndex++];
                         }
                         else if (!isFocusOn && cameraFollowIndex.Equals(3))
                         {
                             StopCoroutine("CameraSpeed");
-                            StartCoroutine(CameraSpeed(5));
+                            StartCoroutine("CameraSpeed", 5f);
 
                             cameraFollowIndex = 1;
                             autoCam.m_Target = cameraFollowTransform[cameraFollowIndex++];
