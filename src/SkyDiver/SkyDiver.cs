@@ -751,9 +751,9 @@ namespace SkyDiver
         IEnumerator SwitchCameraWait(int index, float wait)
         {
             ParachuteAniamtion(true);
-            // A zero wait still yields, so the parachute appears one frame after the Parachute
+            // The parachute appears and the camera switches wait seconds after the Parachute
             // animator bool is set.
-            yield return new WaitForSeconds(0);
+            yield return new WaitForSeconds(wait);
             LerpParachuteScale();
             autoCam.m_Target = cameraFollowTransform[index];
             StopCoroutine("SwitchCameraWait");
