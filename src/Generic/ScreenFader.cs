@@ -51,8 +51,8 @@ namespace Generic
         {
             //show the image so that user can not see the back ground
             fadeImage.gameObject.SetActive(true);
-            StopCoroutine(ScreenFade());
-            StartCoroutine(ScreenFade());
+            StopCoroutine("ScreenFade");
+            StartCoroutine("ScreenFade");
         }
         //---------------------------------
 		private IEnumerator  ScreenFade ()
