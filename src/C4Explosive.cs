@@ -47,8 +47,8 @@ public class C4Explosive : MonoBehaviour
     {
         audioSource = GetComponent<AudioSource>();
         startingTime = Time.time;
-        // A single IEnumerator instance is reused, so restarting it after OnTriggerExit continues
-        // from where it stopped instead of starting over.
+        // OnTriggerExit replaces this IEnumerator with a fresh one, so a defuse restarted after
+        // leaving starts over.
         defuseCoroutine = Defuse();
     }
 
@@ -88,15 +88,14 @@ public class C4Explosive : MonoBehaviour
         {
             AnimStart();
             remaingTime.color = Color.green;
-            // This counts down in whole seconds. defusalTime reaches exactly 0 only when it starts
-            // at a whole number, and a fractional value would skip DefuseComplete.
+            // This counts down in whole seconds, so a fractional defusalTime ends just below 0.
             while (defusalTime > 0)
             {
                 remaingTime.text = defusalTime.ToString();
                 yield return new WaitForSeconds(1f);
                 defusalTime -= 1;
             }
-            if (defusalTime == 0)
+            if (defusalTime <= 0)
             {
 
                 DefuseComplete();
@@ -146,6 +145,7 @@ public class C4Explosive : MonoBehaviour
             // the inspector.
             defusalTime = 10;
             StopCoroutine(defuseCoroutine);
+            defuseCoroutine = Defuse();
             remaingTime.text = "Defuse";
             remaingTime.color = Color.red;
             AnimEnd();
@@ -157,6 +157,7 @@ public class C4Explosive : MonoBehaviour
     /// </summary>
     void Detonate()
     {
+        StopCoroutine(defuseCoroutine);
         remaingTime.gameObject.SetActive(false);
         audioSource.Stop();
         Explosion.SetActive(true);

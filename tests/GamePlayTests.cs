@@ -53,8 +53,12 @@ public class GamePlayTests
 	public void SkyDiveLandsOnTheTargetAndHandsOverToTheSoldier()
 	{
 		Play(1);
+		// A helicopter turned a little: the player still gets to its holding point.
+		Get("Helicopter").transform.rotation = Quaternion.Euler(0, 10, 0);
 		Assert.False(Shown("Game UI"));
-		Run("wait 18");
+		Run("wait 3");
+		Assert.Equal(SkyDiver.SkyDiver.States.Land, Get("Sky Diver").GetComponent<SkyDiver.SkyDiver>().currentState);
+		Run("wait 15");
 		Assert.True(Shown("Level Start") && Shown("Start") && Shown("Jump"));
 		Run("click Start", "click Jump", "wait 1.6");
 		Assert.True(Get("Sky Diver").transform.position.y < 24);
@@ -67,6 +71,11 @@ public class GamePlayTests
 		Assert.Equal(1, Time.timeScale);
 		Run("click Parachute", "wait 1");
 		Assert.True(Get("Parachute").activeInHierarchy);
+		// The door swing has ended: it no longer turns the door back each frame.
+		Transform door = Get("Door").transform;
+		door.localEulerAngles = Vector3.zero;
+		Run("wait 0.1");
+		Assert.Equal(Vector3.zero, door.localEulerAngles);
 		Run("wait 14");
 		Assert.True(Shown("Sky Diver") && Get("Sky Diver").GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
 		Run("wait 5");
@@ -78,7 +87,12 @@ public class GamePlayTests
 	public void FreeFallToTheGroundFails()
 	{
 		Play(1);
-		Run("wait 18", "click Start", "click Jump", "wait 6");
+		Run("wait 18");
+		// Closing the door while it still opens: one swing, a quarter shut after 5 of its 20 s.
+		Get("Helicopter").GetComponent<SkyDiver.SkyDiverHelicopter>().OpenDoor(false);
+		Run("wait 5");
+		Assert.InRange(Get("Door").transform.localEulerAngles.y, 60, 75);
+		Run("click Start", "click Jump", "wait 6");
 		Assert.True(Shown("Dive Failed"));
 		Assert.Equal(0, Time.timeScale);
 		Run("click Restart");
@@ -183,10 +197,12 @@ public class GamePlayTests
 	{
 		Play(3);
 		Dive();
-		Run("move Commando 10 0 110", "wait 121");
+		// The defuse starts too late: the bomb explodes mid-defuse and is not counted defused.
+		Run("move Commando 10 0 110", "wait 111", "move Commando 10 0 115", "wait 10");
 		Transform bomb = Get("Bomb 2").transform;
 		Assert.True(bomb.Find("Explosion").gameObject.activeSelf && !bomb.Find("C4").gameObject.activeSelf);
 		Assert.False(HealthOf("Commando").alive);
+		Assert.Equal(0, PlayerPrefs.GetInt("StatisticBombsDefused"));
 		Run("wait 2");
 		Assert.True(Shown("Mission Failed"));
 	}

@@ -333,10 +333,10 @@ namespace SkyDiver
                     transform.position = Vector3.Lerp(transform.position,
                         hangingTrans.position, Time.deltaTime / Vector3.Distance(transform.position, hangingTrans.position) * 3);
 
-                    // This is an exact Vector3 equality on a lerped position, so the transition
-                    // depends on the lerp landing on the point. The lerp factor grows as the
-                    // distance shrinks, so the step reaches the target once the factor passes 1.
-                    if (transform.position.Equals(hangingTrans.position))
+                    // Vector3 == is approximate, as the position set through the helicopter reads
+                    // back a little off. The lerp factor grows as the distance shrinks, so the
+                    // step reaches the target once the factor passes 1.
+                    if (transform.position == hangingTrans.position)
                     {
                         // Land again pauses the loop once the player reaches the holding point.
                         // JumpButton then resumes it from Hang.
@@ -377,7 +377,7 @@ namespace SkyDiver
                     rb.AddForce(-transform.up * (rb.mass * 10 * jumpForce), ForceMode.Force);
                     yield return new WaitForSeconds(0.2f);
                     StopCoroutine("CameraSpeed");
-                    StartCoroutine(CameraSpeed(5));
+                    StartCoroutine("CameraSpeed", 5f);
 
                     rb.freezeRotation = true;
                     followStartAngle = cameraFollowTransform[1].localEulerAngles.x;
@@ -432,13 +432,13 @@ namespace SkyDiver
                         if (isFocusOn && cameraFollowIndex.Equals(2))
                         {
                             StopCoroutine("CameraSpeed");
-                            StartCoroutine(CameraSpeed(5));
+                            StartCoroutine("CameraSpeed", 5f);
                             autoCam.m_Target = cameraFollowTransform[cameraFollowIndex++];
                         }
                         else if (!isFocusOn && cameraFollowIndex.Equals(3))
                         {
                             StopCoroutine("CameraSpeed");
-                            StartCoroutine(CameraSpeed(5));
+                            StartCoroutine("CameraSpeed", 5f);
 
                             cameraFollowIndex = 1;
                             autoCam.m_Target = cameraFollowTransform[cameraFollowIndex++];
@@ -751,9 +751,9 @@ namespace SkyDiver
         IEnumerator SwitchCameraWait(int index, float wait)
         {
             ParachuteAniamtion(true);
-            // A zero wait still yields, so the parachute appears one frame after the Parachute
+            // The parachute appears and the camera switches wait seconds after the Parachute
             // animator bool is set.
-            yield return new WaitForSeconds(0);
+            yield return new WaitForSeconds(wait);
             LerpParachuteScale();
             autoCam.m_Target = cameraFollowTransform[index];
             StopCoroutine("SwitchCameraWait");

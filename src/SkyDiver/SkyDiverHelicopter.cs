@@ -184,8 +184,8 @@ namespace SkyDiver
             {
                 // Reset so the swing starts from the closed or open pose.
                 tempDoorSpeed = 0;
-                StopCoroutine(AutomaticDoorSystem());
-                StartCoroutine(AutomaticDoorSystem());
+                StopCoroutine("AutomaticDoorSystem");
+                StartCoroutine("AutomaticDoorSystem");
             }
         }
         /// <summary>
@@ -198,14 +198,14 @@ namespace SkyDiver
                 if ( doors[i].doorTransform )
                 {
                     // Progress grows once per door per frame, so more doors finish sooner; at
-                    // speed 6 with one door it takes about 20 / 6 ≈ 3.3 seconds to reach t = 1.
-                    tempDoorSpeed += Time.deltaTime * speed;
+                    // doorOpenCloseSpeed 1 with one door it takes about 20 seconds to reach t = 1.
+                    tempDoorSpeed += Time.deltaTime * doorOpenCloseSpeed;
                     if ( isOpen )
                     {
                         doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].closeAngle, doors[i].openAngle, tempDoorSpeed / 20);
-                        // Euler angles read back normalised to 0–360, so end angles outside that
-                        // range may never match.
-                        if ( doors[i].doorTransform.localEulerAngles.Equals(doors[i].openAngle) )
+                        // Rotations are compared, as Euler angles read back rounded and normalised
+                        // to 0–360 may never match the end angle.
+                        if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].openAngle) )
                         {
                             isDone = true;
                         }
@@ -213,7 +213,7 @@ namespace SkyDiver
                     else
                     {
                         doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].openAngle, doors[i].closeAngle, tempDoorSpeed / 20);
-                        if ( doors[i].doorTransform.localEulerAngles.Equals(doors[i].closeAngle) )
+                        if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].closeAngle) )
                         {
                             isDone = true;
                         }
@@ -225,7 +225,7 @@ namespace SkyDiver
             if ( !isDone )
             {
                 StopCoroutine(AutomaticDoorSystem());
-                StartCoroutine(AutomaticDoorSystem());
+                StartCoroutine("AutomaticDoorSystem");
             }
         }
     }
