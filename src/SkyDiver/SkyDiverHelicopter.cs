@@ -94,7 +94,7 @@ namespace SkyDiver
 
                     // Vector3 equality is approximate, so this fires once the step lands close
                     // enough; with speed 0 the step is zero and the state never advances.
-                    if ( transform.position.Equals(upPosition) )
+                    if ( transform.position == upPosition )
                     {
                         currentState = States.Target;
                         // The heading toward the target is fixed once here and eased toward in
@@ -107,7 +107,7 @@ namespace SkyDiver
                     SkyDiver.Instance.ObjectLookAt(transform);
                     transform.position = Vector3.Lerp(transform.position, targetPostion.position, Time.fixedDeltaTime / Vector3.Distance(transform.position, targetPostion.position) * speed);
                     transform.localRotation = Quaternion.Lerp(transform.localRotation, lookRotation, Time.fixedDeltaTime);
-                    if ( transform.position.Equals(targetPostion.position) )
+                    if ( transform.position == targetPostion.position )
                     {
                         // The arrival order matters: snap rotation, tell SkyDiver to ready the
                         // jump, then set Jump so the loop below stops, and finally stop the
