@@ -70,7 +70,8 @@ public class LevelHandler : MonoBehaviour
 
     /// <summary>
     /// While a controller exists it attacks twice, 5 seconds apart, waits 35 seconds and then
-    /// starts a fresh copy of itself. Without a controller it looks one up and restarts at once.
+    /// starts a fresh copy of itself. Without a controller it looks one up and restarts 5 seconds
+    /// later.
     /// </summary>
     IEnumerator AirRaid()
     {
@@ -86,9 +87,9 @@ public class LevelHandler : MonoBehaviour
         else
         {
             airCraftController = FindObjectOfType<AircraftCR>() as AircraftCR;
+            yield return new WaitForSeconds(5f);
             StopCoroutine(AirRaid());
             StartCoroutine(AirRaid());
-            yield return new WaitForSeconds(5f);
         }
     }
 

@@ -246,6 +246,15 @@ public class GamePlayTests
 		Assert.True(Shown("Turret Controls") && Shown("Turret Camera") && !Shown("Soldier Controls") && !Shown("Commando"));
 		Run("click Exit Turret");
 		Assert.True(Shown("Soldier Controls") && Shown("Commando") && !Shown("Turret Camera"));
+		// With no aircraft in the scene the raid looks for one every 5 s, and comes once there is one.
+		Play(5);
+		Get("Level 5").GetComponent<LevelHandler>().airCraftController = null;
+		Get("Aircraft").SetActive(false);
+		Dive();
+		Run("wait 6");
+		Get("Aircraft").SetActive(true);
+		Run("wait 14");
+		Assert.True(HealthOf("Commando").health < 100);
 	}
 
 	[Fact]
