@@ -225,13 +225,13 @@ public class RFPSUIController : MonoBehaviour {
         SetStars();
         missionCompletePopup.SetActive(true);
         levelCompleteText.text = missionDetailes;
-        // Reward example: with 50 saved dollars and 8 enemies, the result is (50 + 80) * 2 = 260.
-        // The doubling applies to the whole saved balance, not just this level's reward.
+        // Reward example: with 50 saved dollars and 8 enemies, the result is 50 + 80 * 2 = 210.
+        // The doubling applies to this level's reward, not to the saved balance.
         int totalDollar = PlayerPrefs.GetInt("Dollars", 0);
-        totalDollar += GameController.Instance.currentLevel.TotalEnemies * 10;
+        int levelDollar = GameController.Instance.currentLevel.TotalEnemies * 10;
 
         //Dollars multiplier
-        totalDollar = totalDollar * 2;
+        totalDollar += levelDollar * 2;
 
         PlayerPrefs.SetInt("Dollars", totalDollar);
 

@@ -134,7 +134,7 @@ public class GamePlayTests
 		Run("wait 2.1");
 		Assert.True(Shown("Mission Complete") && Shown("Star 3") && Shown("RemoveAdsPopUp"));
 		Assert.Equal("Level 1 cleared", TextOf("Details"));
-		Assert.Equal((100 + 3 * 10) * 2, PlayerPrefs.GetInt("Dollars"));
+		Assert.Equal(100 + 3 * 10 * 2, PlayerPrefs.GetInt("Dollars"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsCleared"));
 		Assert.Equal(0, Time.timeScale);
 	}
