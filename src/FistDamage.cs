@@ -27,7 +27,7 @@ public class FistDamage : MonoBehaviour
 
                 if (other.GetComponent<Hitmark>().HealthScript.alive && plyahealth.gameObject.GetComponent<PhotonView>().isMine)
                 {
-                    other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage + other.GetComponent<Hitmark>().DamageMultiplier);
+                    other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage * other.GetComponent<Hitmark>().DamageMultiplier);
                     other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("TakedamageReact", PhotonTargets.AllBuffered);
                 }
             }
@@ -39,7 +39,7 @@ public class FistDamage : MonoBehaviour
 
                 if (other.GetComponent<Hitmark>().HealthScript.alive)
                 {
-                    other.GetComponent<Hitmark>().HealthScript.Takedamage(damage);
+                    other.GetComponent<Hitmark>().HealthScript.Takedamage(damage * other.GetComponent<Hitmark>().DamageMultiplier);
                     other.GetComponent<Hitmark>().HealthScript.TakedamageReact();
                 }
             }

@@ -35,6 +35,7 @@ public class Restocker : MonoBehaviour
                 else
                 {
                     other.gameObject.GetComponent<PhotonView>().RPC("HealthGenerate",PhotonTargets.AllBuffered);
+                    this.gameObject.SetActive(false);
                 }
             }
             else

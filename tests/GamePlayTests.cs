@@ -40,13 +40,13 @@ public class GamePlayTests
 	static string TextOf(string name) { return Commands.Find(name).GetComponent<Text>().text; }
 	static Health HealthOf(string name) { return Get(name).GetComponent<Health>(); }
 
-	// The player puts his fist at the point and steps back to the start point.
-	static void Punch(float x, float z, int times = 2)
+	// The player puts his fist at the point, y above its height, and steps back to the start point.
+	static void Punch(float x, float z, int times = 2, float y = 0)
 	{
 		Transform p = Commands.Find("Commando").transform;
 		Vector3 off = p.Find("Fist").position - p.position;
 		for (int i = 0; i < times; i++)
-			Run(FormattableString.Invariant($"move Commando {x - off.x} 0 {z - off.z}"), "wait 0.1", "move Commando 0 0 105");
+			Run(FormattableString.Invariant($"move Commando {x - off.x} {y} {z - off.z}"), "wait 0.1", "move Commando 0 0 105");
 	}
 
 	[Fact]
@@ -327,10 +327,13 @@ public class GamePlayTests
 		Assert.Equal(50, HealthOf("Enemy 1").health);
 		Assert.Equal(0.5f, HealthOf("Enemy 1").GetComponentInChildren<HealthDisplay>().healthImage.fillAmount);
 		Assert.Contains(Commands.All(true), g => g.name == "Blood(Clone)");
-		Get("Car").GetComponent<CarHealth>().Takedamage(120);
-		Run("move Enemy 2 12 0 102", "wait 0.5");
+		// On the head (multiplier 2), above the body: 100.
+		Punch(6, 115, 1, 0.85f);
 		Assert.False(HealthOf("Enemy 2").alive);
-		Assert.Equal("剩余: 2", TextOf("Left"));
+		Get("Car").GetComponent<CarHealth>().Takedamage(120);
+		Run("move Enemy 1 12 0 102", "wait 0.5");
+		Assert.False(HealthOf("Enemy 1").alive);
+		Assert.Equal("剩余: 1", TextOf("Left"));
 		HealthOf("Commando").Takedamage(30);
 		Run("wait 0.1");
 		Assert.Equal(70, Commands.Find("Health").GetComponent<Slider>().value);

@@ -61,6 +61,25 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void APunchAndAMedKitActThroughRPCs()
+	{
+		GameObject p = Spawned(0);
+		Health h = p.GetComponent<Health>();
+		// The fist in the dummy: the fist's damage times the body's multiplier of 1.
+		Assert.Equal("", Commands.Move(p.name, new[] { 0f, 0f, 8.8f }));
+		Assert.Equal(50, Commands.Find("Dummy").GetComponent<Health>().health);
+		Assert.NotNull(Commands.Find("Blood(Clone)"));
+		// The med kit heals once and is gone: damage taken there afterwards stays.
+		h.Takedamage(30);
+		Assert.Equal("", Commands.Move(p.name, new[] { -5f, 0f, 5f }));
+		Engine.Advance(0.1f);
+		Assert.Equal(100, h.health);
+		h.Takedamage(30);
+		Engine.Advance(0.1f);
+		Assert.Equal(70, h.health);
+	}
+
+	[Fact]
 	public void CarBelowZeroExplodesOnceAsANetworkEffect()
 	{
 		Spawned(1);

@@ -164,7 +164,9 @@ public static partial class GamePlayScene
 		e.AddComponent<Animator>();
 		e.AddComponent<NavMeshAgent>().stoppingDistance = 0.2f;
 		Health h = e.AddComponent<Health>();
-		e.AddComponent<Hitmark>().HealthScript = h;
+		Hitmark body = e.AddComponent<Hitmark>();
+		body.HealthScript = h;
+		body.DamageMultiplier = 1;
 		Hitmark head = Box("Head", e.transform, new Vector3(0, 1.95f, 0), new Vector3(0.3f, 0.3f, 0.3f), Enemy).AddComponent<Hitmark>();
 		head.HealthScript = h;
 		head.DamageMultiplier = 2;

@@ -1,5 +1,6 @@
 // The Multiplayer scene: GlobalNetworkControl with its NetUI, the four network player prefabs, the
-// spawn point, the camera rig, the HUD and death screen, a blast, a network effect and a network car.
+// spawn point, the camera rig, the HUD and death screen, a blast, a network effect, a network car,
+// a med kit and a sparring dummy for the players' fists.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -44,9 +45,13 @@ public static class MultiplayerScene
 		gnc.DeathScreenUI = B.Panel("Death Screen", c, false);
 		B.Text("Message", gnc.DeathScreenUI.transform, "You died");
 
+		// The blood a punch leaves, a network effect.
+		GameObject blood = B.Object("Blood", prefabs);
+		blood.AddComponent<PhotonView>();
+		PhotonNetwork.RegisterPrefab(blood.name, blood);
 		GameObject[] players = new GameObject[4];
 		for (int i = 0; i < 4; i++)
-			PhotonNetwork.RegisterPrefab(Players[i], players[i] = Player(Players[i], Guns[i], prefabs));
+			PhotonNetwork.RegisterPrefab(Players[i], players[i] = Player(Players[i], Guns[i], prefabs, blood));
 		gnc.Player1 = players[0];
 		gnc.Player2 = players[1];
 		gnc.Player3 = players[2];
@@ -63,6 +68,19 @@ public static class MultiplayerScene
 		blast.AddComponent<ParticleSystem>();
 		blast.AddComponent<SphereCollider>().isTrigger = true;
 		blast.AddComponent<ExplosionDeath>().power = 300;
+		// A med kit that heals whoever walks into it, and a dummy to punch.
+		GameObject kit = B.Object("Med Kit", null, new Vector3(-5, 0.5f, 5));
+		kit.AddComponent<BoxCollider>().isTrigger = true;
+		Restocker med = kit.AddComponent<Restocker>();
+		med.TypeOfRestalk = TypeStock.Med;
+		med.Restalked = B.Clip("restock");
+		GameObject dummy = B.Object("Dummy", null, new Vector3(0, 0, 10));
+		dummy.AddComponent<PhotonView>();
+		dummy.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
+		dummy.AddComponent<Rigidbody>().isKinematic = true;
+		Hitmark target = dummy.AddComponent<Hitmark>();
+		target.HealthScript = dummy.AddComponent<Health>();
+		target.DamageMultiplier = 1;
 		// A bot wandering the map.
 		B.Add<NavMeshAgent>("Bot", null).gameObject.AddComponent<bl_RandomBot>();
 
@@ -81,7 +99,7 @@ public static class MultiplayerScene
 		PhotonNetwork.RegisterPrefab(car.Emission.name, car.Emission);
 	}
 
-	static GameObject Player(string name, (string name, int ammo, int magazines) gun, Transform prefabs)
+	static GameObject Player(string name, (string name, int ammo, int magazines) gun, Transform prefabs, GameObject blood)
 	{
 		GameObject p = B.Object(name, prefabs);
 		p.tag = "Player";
@@ -91,11 +109,24 @@ public static class MultiplayerScene
 		PlayerNetworkControl pnc = p.AddComponent<PlayerNetworkControl>();
 		view.ObservedComponents = new List<Component> { pnc, p.AddComponent<MovementSync>() };
 		p.AddComponent<UIControl>();
-		p.AddComponent<Health>();
+		Health health = p.AddComponent<Health>();
 		pnc.AS_Scripts = p.AddComponent<AnimStates>();
 		foreach (System.Type t in new[] { typeof(CoverSystemControl), typeof(ParkourDetecter), typeof(GlobalVars), typeof(Limiter), typeof(Rigidbody) })
 			p.AddComponent(t);
 		p.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
+		Hitmark body = p.AddComponent<Hitmark>();
+		body.HealthScript = health;
+		body.DamageMultiplier = 1;
+		GameObject hand = B.Object("Fist", p.transform, new Vector3(0, 1.2f, 0.7f));
+		BoxCollider reach = hand.AddComponent<BoxCollider>();
+		reach.size = new Vector3(0.4f, 0.4f, 0.4f);
+		reach.isTrigger = true;
+		FistDamage fist = hand.AddComponent<FistDamage>();
+		fist.plyahealth = health;
+		fist.damage = 50;
+		fist.bloodfx = blood;
+		fist.photonFist = true;
+		fist.SFXHit = B.Clip("punch", 0.3f);
 		WeaponInfo info = B.Add<WeaponInfo>(gun.name, p.transform);
 		info.AmmoLeft = gun.ammo;
 		info.megazine = gun.magazines;
