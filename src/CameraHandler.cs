@@ -79,7 +79,7 @@ public class CameraHandler : MonoBehaviour {
                 tempPos.y = midPoint;
             }
 
-            transform.localPosition = transform.localPosition + tempPos;
+            transform.localPosition = new Vector3(transform.localPosition.x, tempPos.y, transform.localPosition.z);
         }
 	}
 }

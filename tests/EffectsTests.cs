@@ -102,6 +102,8 @@ public class EffectsTests
 		Run("wait 0.5");
 		Assert.NotEqual(kitAt.y, kit.position.y);
 		Assert.NotEqual(camAt.y, camera.localPosition.y);
+		// The bob stays within its amount x (|h| + |v|) = 0.2 x 0.5 of midPoint 0.
+		Assert.All(Seen(() => camera.localPosition.y), y => Assert.InRange(y, -0.1f, 0.1f));
 		Assert.Same(T("Cover"), T("Cover").GetComponent<CoverPoint>().mainCover.myTransform);
 		Run("move Commando -20 0 105", "wait 0.1");
 		Assert.True(T("Gate").GetComponent<Animator>().GetBool("Open"));
