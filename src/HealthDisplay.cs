@@ -125,10 +125,6 @@ public class HealthDisplay : MonoBehaviour
             healthImageBG.gameObject.SetActive(true);
         if (healthVisiblity == HealthVisiblity.onHit)
         {
-            // The circle fields are always read here, even for the bar type, so they must be
-            // assigned.
-            clr = healthImageCircle.color;
-            clrOthr = healthText.color;
             if (healthType == HealthType.bar)
             {
                 clr = healthImage.color;

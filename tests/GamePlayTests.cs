@@ -322,7 +322,11 @@ public class GamePlayTests
 	public void PunchesBlastsAndPickups()
 	{
 		Play(1);
+		// A bar shown on hit only, with no circle or text: hidden until hit.
+		HealthDisplay bar = Get("Enemy 2").GetComponentInChildren<HealthDisplay>(true);
+		bar.healthVisiblity = HealthDisplay.HealthVisiblity.onHit;
 		Dive();
+		Assert.Equal(0, bar.healthImage.color.a);
 		Punch(-6, 115, 1);
 		Assert.Equal(50, HealthOf("Enemy 1").health);
 		Assert.Equal(0.5f, HealthOf("Enemy 1").GetComponentInChildren<HealthDisplay>().healthImage.fillAmount);
