@@ -97,7 +97,7 @@ public class GameController : MonoBehaviour {
 
         mainController = Players[selectedPlayer];
         mainControllerCamera.target = Players[selectedPlayer].transform;
-        Players[selectedPlayer].SetActive(true);
+        Players[selectedPlayer].SetActive(!isTestPlayer);
 
         if (isTestPlayer)
         {
@@ -497,7 +497,7 @@ public class GameController : MonoBehaviour {
                     uiController.anitAirCraftControllerButtons[i].SetActive(false);
                 }
                 antiAirCraftController.ControlDeActive();
-                currentActivePlayerTransform = Players[selectedPlayer].transform;
+                currentActivePlayerTransform = mainController.transform;
                 break;
             case 2:
                 // Hides the soldier and its camera before enabling the gun's camera, so only one
