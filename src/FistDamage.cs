@@ -21,7 +21,10 @@ public class FistDamage : MonoBehaviour
         {
             if (photonFist)
             {
-                GameObject Bms = PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
+                if (plyahealth.gameObject.GetComponent<PhotonView>().isMine)
+                {
+                    GameObject Bms = PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
+                }
 
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1.0f);
 
