@@ -35,7 +35,8 @@ public class Hang_Enemy : MonoBehaviour
             // yPosition exactly; MoveTowards lands on the target so the equality test ends.
             while (maxBaloonSize > transform.localScale.x || transform.position!=yPosition.position)
             {
-                transform.localScale +=new Vector3(1, 1, 1) * Time.deltaTime * BaloonGrowFactor;
+                if (maxBaloonSize > transform.localScale.x)
+                    transform.localScale +=new Vector3(1, 1, 1) * Time.deltaTime * BaloonGrowFactor;
                 // hangTime acts as speed in units per second, e.g. 2 covers 1 unit in half a
                 // second.
                 transform.position=Vector3.MoveTowards(transform.position, yPosition.position, hangTime * Time.deltaTime);

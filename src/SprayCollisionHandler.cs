@@ -16,8 +16,8 @@ public class SprayCollisionHandler : MonoBehaviour {
     {
         if (other.GetComponent<Collider>().gameObject.layer == LayerMask.NameToLayer("Enemy"))
         {
-            StopCoroutine(DamagePlayer(other));
-            StartCoroutine(DamagePlayer(other));
+            StopCoroutine("DamagePlayer");
+            StartCoroutine("DamagePlayer", other);
         }
     }
 

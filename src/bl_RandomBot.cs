@@ -22,7 +22,10 @@ public class bl_RandomBot : MonoBehaviour
         target += this.transform.position;
         NavMeshHit hit;
         // Snaps to the nearest navmesh point within 50 units, restricted to area mask 1.
-        NavMesh.SamplePosition(target, out hit, 50, 1);
+        if (!NavMesh.SamplePosition(target, out hit, 50, 1))
+        {
+            return;
+        }
         Vector3 pos = hit.position;
         this.Agent.SetDestination(pos);
     }
