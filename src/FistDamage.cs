@@ -21,13 +21,16 @@ public class FistDamage : MonoBehaviour
         {
             if (photonFist)
             {
-                GameObject Bms = PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
+                if (plyahealth.gameObject.GetComponent<PhotonView>().isMine)
+                {
+                    GameObject Bms = PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
+                }
 
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1.0f);
 
                 if (other.GetComponent<Hitmark>().HealthScript.alive && plyahealth.gameObject.GetComponent<PhotonView>().isMine)
                 {
-                    other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage + other.GetComponent<Hitmark>().DamageMultiplier);
+                    other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage * other.GetComponent<Hitmark>().DamageMultiplier);
                     other.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("TakedamageReact", PhotonTargets.AllBuffered);
                 }
             }
@@ -39,7 +42,7 @@ public class FistDamage : MonoBehaviour
 
                 if (other.GetComponent<Hitmark>().HealthScript.alive)
                 {
-                    other.GetComponent<Hitmark>().HealthScript.Takedamage(damage);
+                    other.GetComponent<Hitmark>().HealthScript.Takedamage(damage * other.GetComponent<Hitmark>().DamageMultiplier);
                     other.GetComponent<Hitmark>().HealthScript.TakedamageReact();
                 }
             }

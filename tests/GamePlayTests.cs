@@ -40,13 +40,13 @@ public class GamePlayTests
 	static string TextOf(string name) { return Commands.Find(name).GetComponent<Text>().text; }
 	static Health HealthOf(string name) { return Get(name).GetComponent<Health>(); }
 
-	// The player puts his fist at the point and steps back to the start point.
-	static void Punch(float x, float z, int times = 2)
+	// The player puts his fist at the point, y above its height, and steps back to the start point.
+	static void Punch(float x, float z, int times = 2, float y = 0)
 	{
 		Transform p = Commands.Find("Commando").transform;
 		Vector3 off = p.Find("Fist").position - p.position;
 		for (int i = 0; i < times; i++)
-			Run(FormattableString.Invariant($"move Commando {x - off.x} 0 {z - off.z}"), "wait 0.1", "move Commando 0 0 105");
+			Run(FormattableString.Invariant($"move Commando {x - off.x} {y} {z - off.z}"), "wait 0.1", "move Commando 0 0 105");
 	}
 
 	[Fact]
@@ -148,7 +148,7 @@ public class GamePlayTests
 		Run("wait 2.1");
 		Assert.True(Shown("Mission Complete") && Shown("Star 3") && Shown("RemoveAdsPopUp"));
 		Assert.Equal("Level 1 cleared", TextOf("Details"));
-		Assert.Equal((100 + 3 * 10) * 2, PlayerPrefs.GetInt("Dollars"));
+		Assert.Equal(100 + 3 * 10 * 2, PlayerPrefs.GetInt("Dollars"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsCleared"));
 		Assert.Equal(0, Time.timeScale);
 	}
@@ -262,6 +262,15 @@ public class GamePlayTests
 		Assert.True(Shown("Turret Controls") && Shown("Turret Camera") && !Shown("Soldier Controls") && !Shown("Commando"));
 		Run("click Exit Turret");
 		Assert.True(Shown("Soldier Controls") && Shown("Commando") && !Shown("Turret Camera"));
+		// With no aircraft in the scene the raid looks for one every 5 s, and comes once there is one.
+		Play(5);
+		Get("Level 5").GetComponent<LevelHandler>().airCraftController = null;
+		Get("Aircraft").SetActive(false);
+		Dive();
+		Run("wait 6");
+		Get("Aircraft").SetActive(true);
+		Run("wait 14");
+		Assert.True(HealthOf("Commando").health < 100);
 	}
 
 	[Fact]
@@ -329,15 +338,22 @@ public class GamePlayTests
 	public void PunchesBlastsAndPickups()
 	{
 		Play(1);
+		// A bar shown on hit only, with no circle or text: hidden until hit.
+		HealthDisplay bar = Get("Enemy 2").GetComponentInChildren<HealthDisplay>(true);
+		bar.healthVisiblity = HealthDisplay.HealthVisiblity.onHit;
 		Dive();
+		Assert.Equal(0, bar.healthImage.color.a);
 		Punch(-6, 115, 1);
 		Assert.Equal(50, HealthOf("Enemy 1").health);
 		Assert.Equal(0.5f, HealthOf("Enemy 1").GetComponentInChildren<HealthDisplay>().healthImage.fillAmount);
 		Assert.Contains(Commands.All(true), g => g.name == "Blood(Clone)");
-		Get("Car").GetComponent<CarHealth>().Takedamage(120);
-		Run("move Enemy 2 12 0 102", "wait 0.5");
+		// On the head (multiplier 2), above the body: 100.
+		Punch(6, 115, 1, 0.85f);
 		Assert.False(HealthOf("Enemy 2").alive);
-		Assert.Equal("剩余: 2", TextOf("Left"));
+		Get("Car").GetComponent<CarHealth>().Takedamage(120);
+		Run("move Enemy 1 12 0 102", "wait 0.5");
+		Assert.False(HealthOf("Enemy 1").alive);
+		Assert.Equal("剩余: 1", TextOf("Left"));
 		HealthOf("Commando").Takedamage(30);
 		Run("wait 0.1");
 		Assert.Equal(70, Commands.Find("Health").GetComponent<Slider>().value);
