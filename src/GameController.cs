@@ -309,7 +309,7 @@ public class GameController : MonoBehaviour {
             }
         }
         PopUpSystem.YesButton -= WatchVideo;
-        PopUpSystem.NoButton -= EndPopup;
+        PopUpSystem.YesButton -= EndPopup;
     }
 
     private void Instance_OnRewardedVideoCallBack(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
@@ -340,7 +340,7 @@ public class GameController : MonoBehaviour {
     {
         PopUpSystem.Instance.getActivePopup().SetActive(false);
         PopUpSystem.YesButton -= WatchVideo;
-        PopUpSystem.NoButton -= EndPopup;
+        PopUpSystem.YesButton -= EndPopup;
     }
 
     public void OnNextCover()
