@@ -1,4 +1,4 @@
-// Jobs 12-14: ad placements and popups, ad IDs from the server, loading screens, played through
+// Ad placements and popups, ad IDs from the server, loading screens, played through
 // the menu's buttons (settings' Ads Test panel holds AdsTestManager's buttons).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Jobs 29 and 30: the effect and helper scripts where the scenes hold them, as the game runs them.
+// The effect and helper scripts where the scenes hold them, as the game runs them.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 15-26: the Game_Play scene played through its buttons, as the example plays it.
+// The Game_Play scene played through its buttons, as the example plays it.
 using System;
 using System.IO;
 using System.Linq;

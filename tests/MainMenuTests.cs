@@ -1,4 +1,4 @@
-// Jobs 1-11: the Main_Menu scene played through its buttons, as the example plays it.
+// The Main_Menu scene played through its buttons, as the example plays it.
 using System;
 using System.IO;
 using UnityEngine;

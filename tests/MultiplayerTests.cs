@@ -1,4 +1,4 @@
-// Job 27: the Multiplayer scene on the offline Photon stand-in, played as the example plays it.
+// The Multiplayer scene on the offline Photon stand-in, played as the example plays it.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

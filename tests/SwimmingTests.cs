@@ -1,4 +1,4 @@
-// Job 28: the Swimming scene played through its buttons and joystick, as the example plays it.
+// The Swimming scene played through its buttons and joystick, as the example plays it.
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
