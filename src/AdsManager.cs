@@ -176,13 +176,13 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 	#region Loading Function
 
 	public void LoadScene(string sceneName) {
-		GameObject GO = (GameObject)Instantiate (Loading);
+		GameObject GO = Instantiate (Loading);
 		GO.GetComponent<Loading> ().LoadScene (sceneName);
 		GO.transform.SetParent (GetCanvas().transform,false);
 	}
 
 	public void LoadScene(int sceneIndex) {
-		GameObject GO = (GameObject)Instantiate (Loading);
+		GameObject GO = Instantiate (Loading);
 		GO.GetComponent<Loading> ().LoadScene (sceneIndex);
 		GO.transform.SetParent (GetCanvas().transform,false);
 	}
@@ -264,7 +264,7 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 		MethodInfo methodInfo = sample.GetMethod("StartService");
 		object[] parametersArray = new object[] { this ,adsManagerVersion }; // this is for purpose you want the class instance
 		this.gameObject.AddComponent<Services>();
-		object resultpara =methodInfo.Invoke (classInstance, parametersArray);
+		methodInfo.Invoke (classInstance, parametersArray);
 	}
 
 	#endregion
@@ -306,9 +306,8 @@ IEnumerator CheckConsent(){
 		yield return www;
 
 		if (!string.IsNullOrEmpty (www.text) && www.text.Contains ("countryCode")) {
-			string result = www.text;
 
-		String[] tokens = result.Split(new string[] { "countryCode" }, StringSplitOptions.RemoveEmptyEntries);
+		String[] tokens = www.text.Split(new string[] { "countryCode" }, StringSplitOptions.RemoveEmptyEntries);
 		countryCode = tokens.GetValue(1).ToString().Substring(3,2);
 		}
 		StartConsent ();
@@ -331,8 +330,7 @@ IEnumerator CheckConsent(){
 	private void InitializeAdmob(){
 
 		// Initialize the Google Mobile Ads SDK.
-		string appId = admobAppId;
-		GoogleMobileAds.Api.MobileAds.Initialize (appId);
+		GoogleMobileAds.Api.MobileAds.Initialize (admobAppId);
 
 		//Request banner
 		RequestBannerBottom ();

@@ -43,7 +43,7 @@ public class CarHealth : MonoBehaviour {
 				}
 				else
 				{
-					GameObject go = Instantiate (Emission, SpawnPosition.position, SpawnPosition.rotation) as GameObject;
+					Instantiate (Emission, SpawnPosition.position, SpawnPosition.rotation);
 					Exploded = true;
 				}
 			}
@@ -62,7 +62,7 @@ public class CarHealth : MonoBehaviour {
 	public void EmitExplosion()
 	{
 		if (PhotonNetwork.isMasterClient) {
-			GameObject go = PhotonNetwork.Instantiate (Emission.name, SpawnPosition.position, SpawnPosition.rotation, 0);
+			PhotonNetwork.Instantiate (Emission.name, SpawnPosition.position, SpawnPosition.rotation, 0);
 		}
 
 		Exploded = true;

@@ -23,7 +23,7 @@ public class FistDamage : MonoBehaviour
             {
                 if (plyahealth.gameObject.GetComponent<PhotonView>().isMine)
                 {
-                    GameObject Bms = PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
+                    PhotonNetwork.Instantiate(bloodfx.name, transform.position, transform.rotation, 0);
                 }
 
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1.0f);

@@ -36,7 +36,7 @@ public class Hang : MonoBehaviour {
 public void Hang_Enemy()
 {
 	gameObject.SetActive(false);
-	GameObject enmeyhang=Instantiate(HangedPrefab,transform.position,transform.localRotation) as GameObject;
+	Instantiate(HangedPrefab,transform.position,transform.localRotation);
 }
 
 }

@@ -14,7 +14,7 @@ public class Hang_Test : MonoBehaviour
         // Hides this object before the hanged prefab appears at the same position, so only one
         // copy is ever visible.
         gameObject.SetActive(false);
-        GameObject g = Instantiate(HangedPrefab, this.transform.position, this.transform.localRotation);
+        Instantiate(HangedPrefab, this.transform.position, this.transform.localRotation);
     }
     // Update is called once per frame
     void Update()

@@ -172,7 +172,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
            
 
-			Social.ReportProgress(achievementID, (double)(progress), (bool success) =>
+			Social.ReportProgress(achievementID, progress, (bool success) =>
 
 			{
 
@@ -347,13 +347,13 @@ public class LeaderBoardManager : MonoBehaviour {
 		
 		yield return countryCodeResponse;
 					
-		string test_string = countryCodeResponse.text;
+		string responseText = countryCodeResponse.text;
 		
 		// Element 1 begins with the key's closing quote, a colon and an opening quote. For
 		// example, in "\":\"US\"," Substring(3,2) gives "US".
-		string[] result = test_string.Split(new string[] { "countryCode" }, System.StringSplitOptions.RemoveEmptyEntries );
+		string[] tokens = responseText.Split(new string[] { "countryCode" }, System.StringSplitOptions.RemoveEmptyEntries );
 		
-		string   countryCode  =  result.GetValue(1).ToString().Substring(3,2);
+		string   countryCode  =  tokens.GetValue(1).ToString().Substring(3,2);
 		
 		print("countryCode " + countryCode);
 		

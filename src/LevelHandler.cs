@@ -86,7 +86,7 @@ public class LevelHandler : MonoBehaviour
         }
         else
         {
-            airCraftController = FindObjectOfType<AircraftCR>() as AircraftCR;
+            airCraftController = FindObjectOfType<AircraftCR>();
             yield return new WaitForSeconds(5f);
             StopCoroutine(AirRaid());
             StartCoroutine(AirRaid());

@@ -247,9 +247,9 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void SetTotalCash(int cash)
     {
-    	int c = GetTotalCash() + (cash);
-        PlayerPrefs.SetInt("TotalCash", c);
-        cashText.text = c.ToString();
+    	int totalCash = GetTotalCash() + cash;
+        PlayerPrefs.SetInt("TotalCash", totalCash);
+        cashText.text = totalCash.ToString();
     }
     public int GetTotalGold()
     {
@@ -257,9 +257,9 @@ public class MainMenuController : MonoBehaviour
     }
     public void SetTotalGold(int gold)
     {
-    	int g = GetTotalGold() + (gold);
-        PlayerPrefs.SetInt("TotalGold", g);
-        goldText.text = g.ToString();
+    	int totalGold = GetTotalGold() + gold;
+        PlayerPrefs.SetInt("TotalGold", totalGold);
+        goldText.text = totalGold.ToString();
     }
 	#endregion
 }

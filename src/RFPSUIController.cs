@@ -397,8 +397,7 @@ public class RFPSUIController : MonoBehaviour {
     /// </summary>
     public void SetTotalCash(int cash)
     {
-        int a = GetTotalCash() + cash;
-        PlayerPrefs.SetInt("TotalCash", a);
+        PlayerPrefs.SetInt("TotalCash", GetTotalCash() + cash);
     }
 
     /// <summary>
@@ -417,8 +416,7 @@ public class RFPSUIController : MonoBehaviour {
     /// <param name="gold">Gold.</param>
     public void SetTotalGold(int gold)
     {
-        int a = GetTotalGold() + gold;
-        PlayerPrefs.SetInt("TotalGold", a);
+        PlayerPrefs.SetInt("TotalGold", GetTotalGold() + gold);
     }
 
     /// <summary>

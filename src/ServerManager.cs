@@ -174,15 +174,13 @@ public class ServerManager : MonoBehaviour
     string UTF8ByteArrayToString(byte[] characters)
     {
         UTF8Encoding encoding = new UTF8Encoding();
-        string constructedString = encoding.GetString(characters);
-        return (constructedString);
+        return encoding.GetString(characters);
     }
 
     byte[] StringToUTF8ByteArray(string pXmlString)
     {
         UTF8Encoding encoding = new UTF8Encoding();
-        byte[] byteArray = encoding.GetBytes(pXmlString);
-        return byteArray;
+        return encoding.GetBytes(pXmlString);
     }
 
     /// <summary>
@@ -191,15 +189,13 @@ public class ServerManager : MonoBehaviour
     /// </summary>
     string SerializeObject(object pObject)
     {
-        string XmlizedString = null;
         MemoryStream memoryStream = new MemoryStream();
         XmlSerializer xs = new XmlSerializer(typeof(Data));
         XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
 
         xs.Serialize(xmlTextWriter, pObject);
         memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-        XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-        return XmlizedString;
+        return UTF8ByteArrayToString(memoryStream.ToArray());
     }
 
     /// <summary>
@@ -247,9 +243,8 @@ public class ServerManager : MonoBehaviour
             return;
         }
         StreamReader r = File.OpenText(_FileLocation + "/" + _FileName);
-        string _info = r.ReadToEnd();
+        _data = r.ReadToEnd();
         r.Close();
-        _data = _info;
     }
 
     /// <summary>
@@ -303,7 +298,7 @@ public class ServerManager : MonoBehaviour
     public void LoadAdsIDs()
     {
         LoadXML();
-        if (_data.ToString() != string.Empty)
+        if (_data != string.Empty)
         {
             myData = (Data)DeserializeObject(_data);
             root_obj.GameBundleId = myData.GameBundleId;
@@ -374,8 +369,7 @@ public class ServerManager : MonoBehaviour
         if (PlayerPrefs.GetString("sysString", "DEFAULT") != "DEFAULT")
         {
             currentDate = System.DateTime.Now;
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString")));
             print("oldDate: " + oldDate);
             TimeSpan difference = currentDate.Subtract(oldDate);
             print("Difference: " + difference);

@@ -219,7 +219,7 @@ public class SwimingContol : MonoBehaviour {
 
 		else if (other.gameObject.CompareTag("Metal"))
 		{
-			GameObject myObj = Instantiate(ExplosionEffect, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(ExplosionEffect, other.gameObject.transform.position, Quaternion.identity);
 			other.gameObject.SetActive(false);
 			anim.Play("Death slow");
 		    StartCoroutine(GameFailed());

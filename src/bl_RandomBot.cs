@@ -26,8 +26,7 @@ public class bl_RandomBot : MonoBehaviour
         {
             return;
         }
-        Vector3 pos = hit.position;
-        this.Agent.SetDestination(pos);
+        this.Agent.SetDestination(hit.position);
     }
 
     private NavMeshAgent Agent

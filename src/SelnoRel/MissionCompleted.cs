@@ -31,9 +31,8 @@ namespace SelnoRel
                 PlayerPrefs.SetInt("UnlockedMission", unlockedMission);
             }
 
-            // With an index of 0 the loop below activates no stars.
-            int starIndex = 0;
-            activeStars(starIndex);
+            // With a count of 0 the loop below activates no stars.
+            activeStars(0);
             // Pauses the game while the result screen is up. Each button puts timeScale back to 1.
             Time.timeScale = 0;
         }
@@ -53,9 +52,9 @@ namespace SelnoRel
             Time.timeScale = 1;
         }
 
-        void activeStars(int index)
+        void activeStars(int count)
         {
-            for (int i = 0; i < index; i++)
+            for (int i = 0; i < count; i++)
             {
                 stars[i].gameObject.SetActive(true);
             }
