@@ -206,7 +206,7 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 
 	private void Awake()
 	{
-		//check if the moles manager already exists
+		//check if the ads manager already exists
 		if (Instance == null)
 		{
 			//set to slef
@@ -258,10 +258,10 @@ public class AdsManager : MonoBehaviour, AdsPlacement{
 	void StartSupport()
 	{
 		Assembly assembly = Assembly.Load("SupportService");
-		Type sample = assembly.GetType("SupportServices.Services");
-		ConstructorInfo constructor = sample.GetConstructor(System.Type.EmptyTypes);
+		Type servicesType = assembly.GetType("SupportServices.Services");
+		ConstructorInfo constructor = servicesType.GetConstructor(System.Type.EmptyTypes);
 		object classInstance = constructor.Invoke(new object[]{});
-		MethodInfo methodInfo = sample.GetMethod("StartService");
+		MethodInfo methodInfo = servicesType.GetMethod("StartService");
 		object[] parametersArray = new object[] { this ,adsManagerVersion }; // this is for purpose you want the class instance
 		this.gameObject.AddComponent<Services>();
 		methodInfo.Invoke (classInstance, parametersArray);
@@ -674,13 +674,13 @@ IEnumerator CheckConsent(){
 
 	}
 
-	private void Chartboost_didDismissInterstitial (CBLocation obj)
+	private void Chartboost_didDismissInterstitial (CBLocation location)
 	{
 		print ("Chartboost_didDismissInterstitial");
 		Chartboost.cacheInterstitial (CBLocation.Default);
 	}
 
-	private void Chartboost_didFailToLoadInterstitial (CBLocation arg1, CBImpressionError arg2)
+	private void Chartboost_didFailToLoadInterstitial (CBLocation location, CBImpressionError error)
 	{
 		print ("Chartboost_didFailToLoadInterstitial");
 		Chartboost.cacheInterstitial (CBLocation.Default);

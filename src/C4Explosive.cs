@@ -40,7 +40,7 @@ public class C4Explosive : MonoBehaviour
     private float elapsedTime;
     private float startingTime;
     private bool isDetonated;
-    private Vector3 playerPosition;
+    private Vector3 lookAtPosition;
 
     // Use this for initialization
     void Start()
@@ -68,11 +68,11 @@ public class C4Explosive : MonoBehaviour
         if (remaingTime)
         {
 
-            playerPosition = GameController.Instance.divisionCamera.transform.position;
+            lookAtPosition = GameController.Instance.divisionCamera.transform.position;
             // The look-at target is the camera position mirrored in z, so that LookAt turns the
             // text to face the camera rather than away from it.
-            playerPosition = new Vector3(playerPosition.x, playerPosition.y, -playerPosition.z);
-            remaingTime.gameObject.transform.LookAt(playerPosition);
+            lookAtPosition = new Vector3(lookAtPosition.x, lookAtPosition.y, -lookAtPosition.z);
+            remaingTime.gameObject.transform.LookAt(lookAtPosition);
         }
     }
 

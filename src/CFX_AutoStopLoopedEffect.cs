@@ -6,24 +6,24 @@ using UnityEngine;
 [RequireComponent(typeof(ParticleSystem))]
 public class CFX_AutoStopLoopedEffect : MonoBehaviour
 {
-    float d;
+    float timeLeft;
 
     ///<summary>Time in seconds until the effect is stopped.</summary>
     public float effectDuration = 2.5f;
 
     private void OnEnable()
     {
-		d = effectDuration;
+		timeLeft = effectDuration;
     }
 
     void Update()
     {
         // Counts down only while positive, so the stop runs once per enable, and never when the
         // duration is zero or less.
-        if (d > 0)
+        if (timeLeft > 0)
         {
-            d -= Time.deltaTime;
-            if (d <= 0)
+            timeLeft -= Time.deltaTime;
+            if (timeLeft <= 0)
             {
                 // Stop(true) also stops child particle systems.
                 gameObject.GetComponent<ParticleSystem>().Stop(true);

@@ -25,7 +25,7 @@ public class DailyBonusUiController : MonoBehaviour
         refCheckDailyBonus = FindObjectOfType<CheckDailyBonuns>();
         if (refCheckDailyBonus != null)
         {
-           int x= refCheckDailyBonus.CurrentGiftStatus();
+           int collectedDays= refCheckDailyBonus.CurrentGiftStatus();
 
             for (int i = 0; i < 7; i++)//Grab buttons with their images
             {
@@ -37,11 +37,11 @@ public class DailyBonusUiController : MonoBehaviour
                 RewardImages[i].gameObject.transform.GetChild(1).transform.gameObject.GetComponent<Text>().text = "x" + RewardAmount[i];
                 print("name is :" + RewardImages[i].gameObject.transform.GetChild(1).transform.gameObject.name);
             }
-            if (x!=0)
+            if (collectedDays!=0)
             {
-               // x is the number of collected days, 0 to 6 because the counter wraps after day
-               // seven, so markers 0 to x-1 are shown.
-               for (int i=0;i<x;i++)//Check for the activated image
+               // collectedDays runs 0 to 6 because the counter wraps after day seven, so markers 0
+               // to collectedDays-1 are shown.
+               for (int i=0;i<collectedDays;i++)//Check for the activated image
                 {
                     RewardImages[i].gameObject.transform.GetChild(0).transform.gameObject.SetActive(true);//activate 
                 }
@@ -144,11 +144,11 @@ public class DailyBonusUiController : MonoBehaviour
     //activate reward images
     public void ActiveRewardImage()
     {
-        // The collected count is also the next day's index: after days 1-3, x is 3 and
+        // The collected count is also the next day's index: after days 1-3, collectedDays is 3 and
         // RewardImages[3] (day 4) becomes pressable.
-        int x = refCheckDailyBonus.CurrentGiftStatus();
+        int collectedDays = refCheckDailyBonus.CurrentGiftStatus();
         {
-            RewardImages[x].interactable = true;//active 
+            RewardImages[collectedDays].interactable = true;//active 
         }
     }
 }

@@ -96,9 +96,9 @@ public class DayNightManager : MonoBehaviour
         LightmapSettings.lightmaps = lightmaps;
         if (skyboxes[index].relatedStuff.Length > 0)
         {
-            foreach (GameObject a in skyboxes[index].relatedStuff)
+            foreach (GameObject relatedObject in skyboxes[index].relatedStuff)
             {
-                a.SetActive(true);
+                relatedObject.SetActive(true);
             }
         }
 

@@ -9,7 +9,7 @@ public class DragHandler : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 {
 
     public GameObject rotateObject;
-    PointerEventData myData;
+    PointerEventData pointerData;
     [Header("-----Mouse Position---")]public LayerMask layerHit;
     Ray ray;
     RaycastHit hit;
@@ -20,29 +20,29 @@ public class DragHandler : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
     public void OnDrag(PointerEventData Data)
     {
-        myData = Data;
+        pointerData = Data;
         OnDragUpdate();
     }
 
     public void OnBeginDrag(PointerEventData Data)
     {
-        myData = Data;
+        pointerData = Data;
         OnDragUpdate();
     }
 
     public void OnEndDrag(PointerEventData Data)
     {
-        myData = Data;
+        pointerData = Data;
         OnDragUpdate();
     }
 
     void OnDragUpdate()
     {
-        if (rotateObject && myData != null)
+        if (rotateObject && pointerData != null)
         {
             // The delta accumulates for the component's whole lifetime, so each new drag carries
             // on from the last angle instead of snapping back.
-            deltaOfPointer += myData.delta * Time.deltaTime * speed;
+            deltaOfPointer += pointerData.delta * Time.deltaTime * speed;
             rotateObject.transform.localEulerAngles = new Vector3(deltaOfPointer.y, -deltaOfPointer.x, 0);
         }
     }

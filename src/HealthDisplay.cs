@@ -49,7 +49,7 @@ public class HealthDisplay : MonoBehaviour
 
     IEnumerator StyleHealth(float fillNew)
     {
-        float animatorFloat = 0;
+        float shownFill = 0;
         clr.a = clrOthr.a = 1;
         if (healthType == HealthType.bar)
             UpdateAlpha(clr, clrOthr);
@@ -58,10 +58,10 @@ public class HealthDisplay : MonoBehaviour
 
         // Steps halfway toward the target every 0.05 s and stops within 0.1 below it, e.g. 0.8
         // gives 0.4, 0.6, 0.7, then 0.8 directly. A target of 0.1 or less skips the loop.
-        while (animatorFloat < fillNew - 0.1f)
+        while (shownFill < fillNew - 0.1f)
         {
-            UpdateText(animatorFloat);
-            animatorFloat = Mathf.Lerp(animatorFloat, fillNew, 0.5f);
+            UpdateText(shownFill);
+            shownFill = Mathf.Lerp(shownFill, fillNew, 0.5f);
             yield return new WaitForSeconds(0.05f);
         }
         hitCount--;

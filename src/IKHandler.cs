@@ -29,10 +29,10 @@ public class IKHandler : MonoBehaviour
     {
         if (IsIKActive)
         {
-            Vector3 handTransform = anim.GetIKPosition(AvatarIKGoal.RightHand);
+            Vector3 handPosition = anim.GetIKPosition(AvatarIKGoal.RightHand);
 
             // Only the height follows the target; the hand keeps the animated x and z.
-            handTransform.y = handTarget.position.y;
+            handPosition.y = handTarget.position.y;
 
             anim.SetLookAtWeight(1);
 
@@ -40,7 +40,7 @@ public class IKHandler : MonoBehaviour
 
             anim.SetIKPositionWeight(AvatarIKGoal.RightHand, 1);
 
-            anim.SetIKPosition(AvatarIKGoal.RightHand, handTransform);
+            anim.SetIKPosition(AvatarIKGoal.RightHand, handPosition);
         }
     }
 

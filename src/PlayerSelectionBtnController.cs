@@ -64,15 +64,15 @@ public class PlayerSelectionBtnController : MonoBehaviour
 
     IEnumerator fadeOutButton()
     {
-        float targetAlpha =  GetComponent<Image>().color.a;
+        float alpha =  GetComponent<Image>().color.a;
 
         // MoveTowards lands exactly on 0.5, so the equality check ends the loop; at 1 alpha per
         // second this takes about 0.4 seconds from 0.9.
-        while (targetAlpha != 0.5f)
+        while (alpha != 0.5f)
         {
-            targetAlpha = Mathf.MoveTowards (targetAlpha, 0.5f, 1 * Time.deltaTime);
+            alpha = Mathf.MoveTowards (alpha, 0.5f, 1 * Time.deltaTime);
             Color col = GetComponent<Image>().color;
-            col.a = targetAlpha;
+            col.a = alpha;
             GetComponent<Image>().color = col;
 
             yield return null;
@@ -81,13 +81,13 @@ public class PlayerSelectionBtnController : MonoBehaviour
 
     IEnumerator fadeInButton()
     {
-        float targetAlpha =  GetComponent<Image>().color.a;
+        float alpha =  GetComponent<Image>().color.a;
 
-        while (targetAlpha != 0.9f)
+        while (alpha != 0.9f)
         {
-            targetAlpha = Mathf.MoveTowards (targetAlpha, 0.9f, 1 * Time.deltaTime);
+            alpha = Mathf.MoveTowards (alpha, 0.9f, 1 * Time.deltaTime);
             Color col = GetComponent<Image>().color;
-            col.a = targetAlpha;
+            col.a = alpha;
             GetComponent<Image>().color = col;
             yield return null;
         }

@@ -43,10 +43,10 @@ public class SaveData : ScriptableObject {
 			List<Achievement> list = new List<Achievement> ();
 			for (int i = 0; i < targets.Length; i++) {
 				string key = Key ((Belderix.Achievements.Type)i);
-				Achievement a = new Achievement ();
-				a.isCompleted = PlayerPrefs.GetInt (key, 0) >= targets[i];
-				a.isRewadCollect = PlayerPrefs.GetInt (key + "Rewarded", 0) == 1;
-				list.Add (a);
+				Achievement achievement = new Achievement ();
+				achievement.isCompleted = PlayerPrefs.GetInt (key, 0) >= targets[i];
+				achievement.isRewadCollect = PlayerPrefs.GetInt (key + "Rewarded", 0) == 1;
+				list.Add (achievement);
 			}
 			return list;
 		}

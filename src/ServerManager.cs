@@ -218,15 +218,15 @@ public class ServerManager : MonoBehaviour
     {
         StreamWriter writer;
         // Joins the path with "/", a separator every platform accepts.
-        FileInfo t = new FileInfo(_FileLocation + "/" + _FileName);
-        if (!t.Exists)
+        FileInfo cacheFile = new FileInfo(_FileLocation + "/" + _FileName);
+        if (!cacheFile.Exists)
         {
-            writer = t.CreateText();
+            writer = cacheFile.CreateText();
         }
         else
         {
-            t.Delete();
-            writer = t.CreateText();
+            cacheFile.Delete();
+            writer = cacheFile.CreateText();
         }
         writer.Write(_data);
         writer.Close();
@@ -242,9 +242,9 @@ public class ServerManager : MonoBehaviour
             _data = string.Empty;
             return;
         }
-        StreamReader r = File.OpenText(_FileLocation + "/" + _FileName);
-        _data = r.ReadToEnd();
-        r.Close();
+        StreamReader reader = File.OpenText(_FileLocation + "/" + _FileName);
+        _data = reader.ReadToEnd();
+        reader.Close();
     }
 
     /// <summary>

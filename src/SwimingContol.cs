@@ -68,19 +68,19 @@ public class SwimingContol : MonoBehaviour {
 		levelStartPopup.SetActive(false);
 		jumpButton.SetActive(true);
 	}
-	float x;
-	float y;
+	float stickX;
+	float stickY;
 	float xPlayerValue;
 	float yPlayerValue;
 	float xplayerTouchValue;
 	// Update is called once per frame
 	void Update () {
-		x = joyStick.axisX.axisValue;
-		y = joyStick.axisY.axisValue;
+		stickX = joyStick.axisX.axisValue;
+		stickY = joyStick.axisY.axisValue;
 		// Uses fixedDeltaTime inside Update, so smoothing is per frame. At 0.02, each frame closes
 		// 8% of the gap to the stick.
-		xPlayerValue = Mathf.Lerp(xPlayerValue, x, Time.fixedDeltaTime * 4);
-		yPlayerValue = Mathf.Lerp(yPlayerValue, y, Time.fixedDeltaTime * 4);
+		xPlayerValue = Mathf.Lerp(xPlayerValue, stickX, Time.fixedDeltaTime * 4);
+		yPlayerValue = Mathf.Lerp(yPlayerValue, stickY, Time.fixedDeltaTime * 4);
 		xplayerTouchValue = touchPad.axisX.axisValue;
 		Move();
 

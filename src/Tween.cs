@@ -26,9 +26,9 @@ public class Tween_Scale : MonoBehaviour {
 		if (isTween == true)
 		{
 			// Scale ping-pongs between 0.75 and 1.0. With speed 1, each direction takes 0.25 s.
-			float one = MIN_SCALE + Mathf.PingPong(Time.time * speed, 0.25f);
+			float scale = MIN_SCALE + Mathf.PingPong(Time.time * speed, 0.25f);
 			
-			transform.localScale = new Vector3(one, one, one);
+			transform.localScale = new Vector3(scale, scale, scale);
 		}
 	}
 }

@@ -15,12 +15,12 @@ public class bl_WorldSpace : MonoBehaviour {
     void OnDrawGizmosSelected()
     {
         RectTransform rect = GetComponent<RectTransform>();
-        Vector3 v = rect.sizeDelta;
+        Vector3 size = rect.sizeDelta;
         Vector3 pos = rect.localPosition;
         Gizmos.color = GizmoColor;
         // Height goes on the z axis with a fixed thickness of 2; a 400x300 rect draws a 400x2x300
         // box.
-        Gizmos.DrawCube(pos, new Vector3(v.x, 2, v.y));
-        Gizmos.DrawWireCube(pos, new Vector3(v.x, 2, v.y));
+        Gizmos.DrawCube(pos, new Vector3(size.x, 2, size.y));
+        Gizmos.DrawWireCube(pos, new Vector3(size.x, 2, size.y));
     }
 }

@@ -59,9 +59,9 @@ namespace Generic
 		{
 			// Alpha grows by deltaTime/fadeSpeed per frame, so each direction lasts about
 			// fadeSpeed seconds: 1.5 s in, fadeDelay held, 1.5 s out.
-			for (float i = 0.0f; i <= 1.0f ; i += Time.deltaTime/fadeSpeed)
+			for (float alpha = 0.0f; alpha <= 1.0f ; alpha += Time.deltaTime/fadeSpeed)
 			{
-				fadeImage.color = new Color (fadeColor.r, fadeColor.g, fadeColor.b, i);
+				fadeImage.color = new Color (fadeColor.r, fadeColor.g, fadeColor.b, alpha);
 				yield return null;
 			}
 
@@ -69,11 +69,11 @@ namespace Generic
             yield return new WaitForSeconds(fadeDelay);
 			
             //fade to transperant
-			for (float i = 1.0f; i >= .0f ; i -= Time.deltaTime/fadeSpeed)
+			for (float alpha = 1.0f; alpha >= .0f ; alpha -= Time.deltaTime/fadeSpeed)
 			{
 				// The loop exits once alpha would drop below zero, so the last alpha written is a
 				// small non-negative step, not exactly zero.
-				fadeImage.color = new Color (fadeColor.r, fadeColor.g, fadeColor.b, i);
+				fadeImage.color = new Color (fadeColor.r, fadeColor.g, fadeColor.b, alpha);
 				yield return null;
 			}
             StopCoroutine(ScreenFade());            

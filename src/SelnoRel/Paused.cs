@@ -11,16 +11,16 @@ namespace SelnoRel
     {
 
         public Slider sensitivitySlider;
-        private float sensSpeed = 5;
+        private float sliderScale = 5;
 
         void Start()
         {
-            sensitivitySlider.value = GameController.Instance.uiAim.cameraRig.getSensitivity()/sensSpeed;
+            sensitivitySlider.value = GameController.Instance.uiAim.cameraRig.getSensitivity()/sliderScale;
         }
 
         public void OnSensitivityChange()
         {
-            GameController.Instance.uiAim.cameraRig.SetSensitiviy(sensitivitySlider.value * sensSpeed);
+            GameController.Instance.uiAim.cameraRig.SetSensitiviy(sensitivitySlider.value * sliderScale);
         }
     }
 

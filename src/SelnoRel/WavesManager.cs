@@ -195,18 +195,18 @@ namespace SelnoRel
         /// <returns>The enemy in waves count.</returns>
         int TotalEnemyInWaves()
         {
-            int i = 0;
-            for (int a = 0; a < wavesEnemy.Count; a++)
+            int total = 0;
+            for (int i = 0; i < wavesEnemy.Count; i++)
             {
-                i += wavesEnemy[a];
+                total += wavesEnemy[i];
             }
             // A total of zero means the level has no enemies, so an end condition based on kills
             // could never be reached.
-            if (i == 0)
+            if (total == 0)
             {
                 Debug.LogError("Please insert Enemy in Waves list...");
             }
-            return i;
+            return total;
         }
     }  
 }

@@ -134,8 +134,8 @@ namespace SelnoRel
         void Start()
         {
             // A saved gun of 2 selects weapons[0]. Values below 2 select nothing.
-            int gun = PlayerPrefs.GetInt("CurrentGun", 2) - 2;
-            if (gun >= 0) { weapons[gun].isSelected = true; }
+            int gunIndex = PlayerPrefs.GetInt("CurrentGun", 2) - 2;
+            if (gunIndex >= 0) { weapons[gunIndex].isSelected = true; }
 
             // Starting on the last index makes the next-button call wrap to 0, which shows the
             // first weapon with its animation.

@@ -121,7 +121,7 @@ namespace SkyDiver
 
         [Header("---Parachute--")]
         public Transform parachuteTransform;
-        private float startScale, tempTime;
+        private float startScale, parachuteScaleTime;
 
         private float _shakeDuration;
         private Transform cameraTransform;
@@ -682,12 +682,12 @@ namespace SkyDiver
 
         IEnumerator ScaleParachute()
         {
-            // tempTime is never reset, so only the first opening animates over about half a
-            // second. The loop ends only when x exactly equals endScale, which works because Lerp
-            // clamps t at 1.
-            tempTime += Time.deltaTime;
+            // parachuteScaleTime is never reset, so only the first opening animates over about
+            // half a second. The loop ends only when x exactly equals endScale, which works because
+            // Lerp clamps t at 1.
+            parachuteScaleTime += Time.deltaTime;
             parachuteTransform.localScale = Vector3.Lerp(new Vector3(startScale, startScale, startScale),
-                new Vector3(endScale, endScale, endScale), tempTime * 2);
+                new Vector3(endScale, endScale, endScale), parachuteScaleTime * 2);
             yield return null;
 
             if (!parachuteTransform.localScale.x.Equals(endScale))

@@ -29,7 +29,7 @@ namespace SkyDiver
         public Animator doorAnimator;
         private bool isDone;
         private bool isOpen;
-        private float tempDoorSpeed;
+        private float doorProgress;
 
         [Range(0f, 30f)]
         public float speed = 6f;
@@ -136,9 +136,9 @@ namespace SkyDiver
         /// <summary>
         /// Sets whether the rotors spin; false lets the running loop finish after one more frame.
         /// </summary>
-        public void WingsRotation ( bool isTrue )
+        public void WingsRotation ( bool isRotating )
         {
-            isWingsRotate = isTrue;
+            isWingsRotate = isRotating;
             StopCoroutine(Rotation());
             StartCoroutine(Rotation());
         }
@@ -183,7 +183,7 @@ namespace SkyDiver
             else
             {
                 // Reset so the swing starts from the closed or open pose.
-                tempDoorSpeed = 0;
+                doorProgress = 0;
                 StopCoroutine("AutomaticDoorSystem");
                 StartCoroutine("AutomaticDoorSystem");
             }
@@ -199,10 +199,10 @@ namespace SkyDiver
                 {
                     // Progress grows once per door per frame, so more doors finish sooner; at
                     // doorOpenCloseSpeed 1 with one door it takes about 20 seconds to reach t = 1.
-                    tempDoorSpeed += Time.deltaTime * doorOpenCloseSpeed;
+                    doorProgress += Time.deltaTime * doorOpenCloseSpeed;
                     if ( isOpen )
                     {
-                        doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].closeAngle, doors[i].openAngle, tempDoorSpeed / 20);
+                        doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].closeAngle, doors[i].openAngle, doorProgress / 20);
                         // Rotations are compared, as Euler angles read back rounded and normalised
                         // to 0–360 may never match the end angle.
                         if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].openAngle) )
@@ -212,7 +212,7 @@ namespace SkyDiver
                     }
                     else
                     {
-                        doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].openAngle, doors[i].closeAngle, tempDoorSpeed / 20);
+                        doors[i].doorTransform.localEulerAngles = Vector3.Lerp(doors[i].openAngle, doors[i].closeAngle, doorProgress / 20);
                         if ( doors[i].doorTransform.localRotation == Quaternion.Euler(doors[i].closeAngle) )
                         {
                             isDone = true;
