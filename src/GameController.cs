@@ -482,7 +482,7 @@ public class GameController : MonoBehaviour {
         // nothing.
         switch (index)
         {
-            case 1:
+            case (int)PlayerController.mainController:
                 mainController.SetActive(true);
                 mainControllerCamera.gameObject.SetActive(true);
                 map.m_Target = divisionCamera.gameObject;
@@ -499,7 +499,7 @@ public class GameController : MonoBehaviour {
                 antiAirCraftController.ControlDeActive();
                 currentActivePlayerTransform = mainController.transform;
                 break;
-            case 2:
+            case (int)PlayerController.antiAirCraftController:
                 // Hides the soldier and its camera before enabling the gun's camera, so only one
                 // rig is active.
                 mainController.SetActive(false);
