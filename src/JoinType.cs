@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public enum JoinMode : byte
 {
-    /// <summary>Default Mode: Create room if it's not existing.</summary>
+    /// <summary>Regular join. The room must exist.</summary>
     Default = 0,
 
-    /// <summary>Opens the room only if it's existing. Fails otherwise.</summary>
+    /// <summary>Join the room, or create it if it's not existing.</summary>
     CreateIfNotExists = 1,
 
     /// <summary>Join a room if exists or rejoin if user was an active player with userID on this room.</summary>

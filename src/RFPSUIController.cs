@@ -353,7 +353,7 @@ public class RFPSUIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called from GameController  to active the Total Enemies Counter in scene
+    /// Called from LevelHandler  to active the Total Enemies Counter in scene
     /// </summary>
     public void ShowTotalEnemies()
     {
@@ -361,7 +361,7 @@ public class RFPSUIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called from GameController  to active the Bomb Defuse Panel in scene
+    /// Called from LevelHandler  to active the Bomb Defuse Panel in scene
     /// </summary>
     public void ShowBombDefusedPanel()
     {
@@ -372,7 +372,7 @@ public class RFPSUIController : MonoBehaviour {
     /// Update the total enemies and remainig enemies count to update
     /// </summary>
     /// <param name="killed">Killed.</param> : total Killed eneimies 
-    /// <param name="total">Total.</param>: remaining enemies to be killed
+    /// <param name="total">Total.</param>: all enemies of the level
     public void UpdateEnemiesCounter(int killed, int total)
     {
         killedEnemies.text = "击杀: " + killed.ToString();
